@@ -1,0 +1,9 @@
+namespace Dradavex.MyBoardGameCollection
+{
+  /// <summary>
+  /// Holds no members.
+  /// </summary>
+  public class DatabaseHelper
+  {
+  }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Resources;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+
+namespace Dradavex.MyBoardGameCollection.Extensions
+{
+    [ContentProperty("Text")]
+    public class TranslateLowerExtension : IMarkupExtension
+    {
+        public string Text { get; set; }
+
+        public object ProvideValue(IServiceProvider serviceProvider)
+        {
+            // Same as the plain translation, then lower-cased with invariant rules.
+            return Helper.GetTranslationText(Text)?.Replace("\\n", Environment.NewLine)?.ToLowerInvariant();
+        }
+    }
+}

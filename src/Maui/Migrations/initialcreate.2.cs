@@ -1,0 +1,9 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+#nullable disable
+
+namespace Dradavex.MyBoardGameCollection.Maui.Migrations
+{
+    public partial class initialcreate : Migration
+    {
+    }
+}
