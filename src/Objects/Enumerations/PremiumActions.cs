@@ -1,0 +1,9 @@
+namespace Dradavex.MyBoardGameCollection.Objects.Enumerations;
+
+public enum PremiumActions
+{
+    TrackingViewMoreThenTwo,
+    ImageSearch,
+    FastJump,
+    SortList,
+}
