@@ -1,4 +1,3 @@
 // Stands in for the MAUI SDK's implicit usings and the usings the app's files share.
 global using System.Windows.Input;
 global using Microsoft.Maui.Layouts;
-global using Location = Dradavex.MyBoardGameCollection.Models.User.Location;
