@@ -1,0 +1,188 @@
+// Stands in for the Essentials that Android provides (MAUI's Essentials throw on plain net10.0): installed
+// through MAUI's internal SetDefault/SetCurrent hooks by Phone.Install. Preferences live in a JSON file and
+// the app's folders under the phone's data folder; the network is the internet; the device is an Android
+// phone; what would open in another app is printed; a file is picked by typing its path.
+using System.Globalization;
+using System.Text.Json;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.ApplicationModel.Communication;
+using Microsoft.Maui.ApplicationModel.DataTransfer;
+using Microsoft.Maui.Devices;
+using Microsoft.Maui.Networking;
+using Microsoft.Maui.Storage;
+
+namespace Android.StandIn;
+
+internal static class Essentials
+{
+    public static void Install(string dataFolder)
+    {
+        Phone.Hook(typeof(Preferences), "SetDefault", new JsonPreferences(Path.Combine(dataFolder, "preferences.json")));
+        Phone.Hook(typeof(FileSystem), "SetCurrent", new PhoneFileSystem(dataFolder));
+        Phone.Hook(typeof(Connectivity), "SetCurrent", new PhoneConnectivity());
+        Phone.Hook(typeof(DeviceInfo), "SetCurrent", new PhoneDeviceInfo());
+        var openers = new Openers();
+        Phone.Hook(typeof(Browser), "SetDefault", openers);
+        Phone.Hook(typeof(Launcher), "SetDefault", openers);
+        Phone.Hook(typeof(Share), "SetDefault", openers);
+        Phone.Hook(typeof(Email), "SetDefault", openers);
+        Phone.Hook(typeof(FilePicker), "SetDefault", new ConsoleFilePicker());
+    }
+}
+
+/// <summary>Preferences by container (sharedName) and key, saved to one JSON file on every change.</summary>
+internal sealed class JsonPreferences : IPreferences
+{
+    private readonly string _file;
+    private readonly Dictionary<string, Dictionary<string, string>> _containers;
+
+    public JsonPreferences(string file)
+    {
+        _file = file;
+        _containers = File.Exists(file)
+            ? JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, string>>>(File.ReadAllText(file))
+            : new();
+    }
+
+    private Dictionary<string, string> Container(string sharedName)
+    {
+        sharedName ??= "";
+        if (!_containers.TryGetValue(sharedName, out var container))
+            _containers[sharedName] = container = new();
+        return container;
+    }
+
+    private void Save() => File.WriteAllText(_file, JsonSerializer.Serialize(_containers));
+
+    public bool ContainsKey(string key, string sharedName = null)
+    {
+        lock (_containers)
+            return Container(sharedName).ContainsKey(key);
+    }
+
+    public void Remove(string key, string sharedName = null)
+    {
+        lock (_containers)
+        {
+            Container(sharedName).Remove(key);
+            Save();
+        }
+    }
+
+    public void Clear(string sharedName = null)
+    {
+        lock (_containers)
+        {
+            Container(sharedName).Clear();
+            Save();
+        }
+    }
+
+    public void Set<T>(string key, T value, string sharedName = null)
+    {
+        lock (_containers)
+        {
+            if (value == null)
+                Container(sharedName).Remove(key);
+            else
+                Container(sharedName)[key] = value switch
+                {
+                    DateTime date => date.ToString("O", CultureInfo.InvariantCulture),
+                    DateTimeOffset date => date.ToString("O", CultureInfo.InvariantCulture),
+                    _ => Convert.ToString(value, CultureInfo.InvariantCulture),
+                };
+            Save();
+        }
+    }
+
+    public T Get<T>(string key, T defaultValue, string sharedName = null)
+    {
+        lock (_containers)
+        {
+            if (!Container(sharedName).TryGetValue(key, out var text))
+                return defaultValue;
+            if (typeof(T) == typeof(DateTime))
+                return (T)(object)DateTime.Parse(text, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+            if (typeof(T) == typeof(DateTimeOffset))
+                return (T)(object)DateTimeOffset.Parse(text, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+            return (T)Convert.ChangeType(text, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T), CultureInfo.InvariantCulture);
+        }
+    }
+}
+
+internal sealed class PhoneFileSystem(string dataFolder) : IFileSystem
+{
+    public string AppDataDirectory => Directory.CreateDirectory(Path.Combine(dataFolder, "files")).FullName;
+
+    public string CacheDirectory => Directory.CreateDirectory(Path.Combine(dataFolder, "cache")).FullName;
+
+    // The app's packaged files are the ones shipped next to the program.
+    public Task<Stream> OpenAppPackageFileAsync(string filename) =>
+        Task.FromResult<Stream>(File.OpenRead(Path.Combine(AppContext.BaseDirectory, filename)));
+
+    public Task<bool> AppPackageFileExistsAsync(string filename) =>
+        Task.FromResult(File.Exists(Path.Combine(AppContext.BaseDirectory, filename)));
+}
+
+internal sealed class PhoneConnectivity : IConnectivity
+{
+    public IEnumerable<ConnectionProfile> ConnectionProfiles => [ConnectionProfile.WiFi];
+    public NetworkAccess NetworkAccess => NetworkAccess.Internet;
+    public event EventHandler<ConnectivityChangedEventArgs> ConnectivityChanged;
+}
+
+internal sealed class PhoneDeviceInfo : IDeviceInfo
+{
+    public string Model => "Phone";
+    public string Manufacturer => "Stand-in";
+    public string Name => "Phone";
+    public string VersionString => "14";
+    public Version Version => new(14, 0);
+    public DevicePlatform Platform => DevicePlatform.Android;
+    public DeviceIdiom Idiom => DeviceIdiom.Phone;
+    public DeviceType DeviceType => DeviceType.Virtual;
+}
+
+/// <summary>The other apps a phone would open (browser, launcher, share sheet, mail): each prints what it got.</summary>
+internal sealed class Openers : IBrowser, ILauncher, IShare, IEmail
+{
+    private static Task<bool> Print(string text)
+    {
+        Console.WriteLine(text);
+        return Task.FromResult(true);
+    }
+
+    public Task<bool> OpenAsync(Uri uri, BrowserLaunchOptions options) => Print($"[browser] {uri}");
+
+    public Task<bool> CanOpenAsync(Uri uri) => Task.FromResult(true);
+    public Task<bool> OpenAsync(Uri uri) => Print($"[open] {uri}");
+    public Task<bool> OpenAsync(OpenFileRequest request) => Print($"[open] {request.File?.FullPath}");
+    public Task<bool> TryOpenAsync(Uri uri) => OpenAsync(uri);
+
+    public Task RequestAsync(ShareTextRequest request) =>
+        Print($"[share] {request.Title}: {string.Join(" ", new[] { request.Subject, request.Text, request.Uri }.Where(t => !string.IsNullOrEmpty(t)))}");
+    public Task RequestAsync(ShareFileRequest request) => Print($"[share] {request.Title}: {request.File?.FullPath}");
+    public Task RequestAsync(ShareMultipleFilesRequest request) =>
+        Print($"[share] {request.Title}: {string.Join(", ", request.Files?.Select(f => f.FullPath) ?? [])}");
+
+    public bool IsComposeSupported => true;
+    public Task ComposeAsync(EmailMessage message) =>
+        Print($"[email] to {string.Join(", ", message.To ?? [])}: {message.Subject}{System.Environment.NewLine}{message.Body}");
+}
+
+/// <summary>Picks a file by the path typed on standard input; an empty line or end of input cancels.</summary>
+internal sealed class ConsoleFilePicker : IFilePicker
+{
+    public Task<FileResult> PickAsync(PickOptions options = null)
+    {
+        Console.WriteLine($"[file picker] {options?.PickerTitle ?? "path of the file"} (empty = cancel):");
+        var path = Console.In.ReadLine()?.Trim();
+        return Task.FromResult(string.IsNullOrEmpty(path) ? null : new FileResult(Path.GetFullPath(path)));
+    }
+
+    public async Task<IEnumerable<FileResult>> PickMultipleAsync(PickOptions options = null)
+    {
+        var file = await PickAsync(options);
+        return file == null ? [] : [file];
+    }
+}
