@@ -156,7 +156,7 @@ namespace Dradavex.MyBoardGameCollection
             return string.Join(StringSplitString, array);
         }
 
-        public static string[] ConvertFromString(string s)
+        public static string[] ConvertFromString(this string s)
         {
             if (string.IsNullOrEmpty(s))
                 return Array.Empty<string>();
@@ -165,7 +165,7 @@ namespace Dradavex.MyBoardGameCollection
             return s.Split(StringSplitStringArray, StringSplitOptions.RemoveEmptyEntries);
         }
 
-        public static T ToObject<T>(string s)
+        public static T ToObject<T>(this string s)
         {
             return JsonConvert.DeserializeObject<T>(s);
         }
@@ -409,7 +409,7 @@ namespace Dradavex.MyBoardGameCollection
             Debug.WriteLine(message);
         }
 
-        public static void LogDebug(Exception ex)
+        public static void LogDebug(this Exception ex)
         {
             LogDebug(ex.ToString());
         }
@@ -585,7 +585,7 @@ namespace Dradavex.MyBoardGameCollection
             }
         }
 
-        public static string CleanForFilename(string filename)
+        public static string CleanForFilename(this string filename)
         {
             string regexSearch = System.Text.RegularExpressions.Regex.Escape(new string(System.IO.Path.GetInvalidFileNameChars()));
             // The first alternative replaces trailing dots, with any invalid chars just before

@@ -94,7 +94,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
 
             // Rebuild after the list refreshes or a game is saved or deleted, because the set of
             // first letters may have changed.
-            MessagingCenter.Subscribe<BoardGameListViewModel>(this, "REFRESH", sender => BuildView());
+            MessageHelper.Register<BoardGameListViewModel>(this, BuildView);
             MessageHelper.Register<BoardGameSavedEvent>(this, BuildView);
             MessageHelper.Register<BoardGameDeletedEvent>(this, BuildView);
         }

@@ -40,4 +40,76 @@ namespace Dradavex.MyBoardGameCollection.Events
     public class LanguageDeletedEvent : PubSubEvent<string>
     {
     }
+
+    public class LanguageSavedEvent : PubSubEvent<Language>
+    {
+    }
+
+    public class LocationSavedEvent : PubSubEvent<Location>
+    {
+    }
+
+    public class LocationDeletedEvent : PubSubEvent<string>
+    {
+    }
+
+    public class MainImageUpdatedEvent : PubSubEvent<ViewModels.BoardGameDetail.MediaForDetail>
+    {
+    }
+
+    public class MediaSavedEvent : PubSubEvent<Media>
+    {
+    }
+
+    public class MediaDeletedEvent : PubSubEvent<string>
+    {
+    }
+
+    public class PersonSavedEvent : PubSubEvent<Person>
+    {
+    }
+
+    public class PersonDeletedEvent : PubSubEvent<string>
+    {
+    }
+
+    public class PlaySessionSavedEvent : PubSubEvent<PlaySession>
+    {
+    }
+
+    public class PlaySessionDeletedEvent : PubSubEvent<string>
+    {
+    }
+
+    public class PlaySessionPlayerSavedEvent : PubSubEvent<PlaySessionPlayer>
+    {
+    }
+
+    public class PurchasePremiumStateChangedEvent : PubSubEvent
+    {
+    }
+
+    public class RemoveTrackerEvent : PubSubEvent<string>
+    {
+    }
+
+    public class SyncBoardGameChangesEvent : PubSubEvent
+    {
+    }
+
+    public class SyncCollectionChangesEvent : PubSubEvent
+    {
+    }
+
+    public class SyncPlaySessionChangesEvent : PubSubEvent
+    {
+    }
+
+    public class TagSavedEvent : PubSubEvent<Tag>
+    {
+    }
+
+    public class TagDeletedEvent : PubSubEvent<string>
+    {
+    }
 }

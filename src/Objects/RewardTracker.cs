@@ -111,7 +111,7 @@ public class RewardTracker
 
         Save();
 
-        MessagingCenter.Send(this, "RewardAdded");
+        Maui.Helpers.MessageHelper.Publish(this);
     }
 
     private void Save()

@@ -135,7 +135,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 
 			OnAddItemsEnd = () =>
 			{
-				MessagingCenter.Send(this, "REFRESH");
+				Maui.Helpers.MessageHelper.Publish(this);
 			};
 		}
 

@@ -7,4 +7,6 @@ namespace Dradavex.MyBoardGameCollection.Mappers.Base;
 public abstract class ToConverter<S, T>
 {
 	public abstract T Convert(S source, T destination);
+
+	public T Convert(S source) => Convert(source, default);
 }

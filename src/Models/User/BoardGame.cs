@@ -4,7 +4,6 @@ using System.ComponentModel.DataAnnotations.Schema;
 using Newtonsoft.Json;
 using Dradavex.MyBoardGameCollection.Models.Base;
 using Dradavex.MyBoardGameCollection.Models.Extended;
-using Dradavex.MyBoardGameCollection.Options.GameSearchFilters;
 
 namespace Dradavex.MyBoardGameCollection.Models.User;
 

@@ -42,7 +42,7 @@ public class BaseContentPage : ContentPage
             vm.SubscribeEvent<PurchasePremiumStateChangedEvent>(CheckForAdView);
         }
 
-        MessagingCenter.Subscribe<RewardTracker>(this, "RewardAdded", OnRewardAdded);
+        Maui.Helpers.MessageHelper.Register<RewardTracker>(this, OnRewardAdded);
     }
     protected override void OnDisappearing()
     {

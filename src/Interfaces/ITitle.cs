@@ -1,0 +1,7 @@
+namespace Dradavex.MyBoardGameCollection.Interfaces;
+
+public interface ITitle
+{
+    string Title { get; }
+    Action<string> OnTitleUpdated { get; set; }
+}
