@@ -26,7 +26,8 @@ namespace Dradavex.MyBoardGameCollection.Extensions
         public static string RemoveAccent(this string txt)
         {
             // Letters with no mapping in this encoding become '?', which the slug filter then
-            // drops.
+            // drops. The code-page encodings must be registered on .NET before they can be named.
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             byte[] bytes = Encoding.GetEncoding("Cyrillic").GetBytes(txt);
             return Encoding.ASCII.GetString(bytes);
         }

@@ -1,8 +1,8 @@
 namespace Dradavex.MyBoardGameCollection.Objects
 {
     /// <summary>
-    /// Draws dice values from a shuffled bag that holds three copies of each value from startIndex
-    /// to endIndex. This gives an even spread with fewer long streaks than independent rolls.
+    /// Draws dice values from a shuffled bag that holds three copies of each value from numberMin
+    /// to numberOfEyes. This gives an even spread with fewer long streaks than independent rolls.
     /// </summary>
     public class DiceValueBag
     {
@@ -11,10 +11,10 @@ namespace Dradavex.MyBoardGameCollection.Objects
         private readonly List<int> _bag = new List<int>();
         private static readonly Random _random = new Random();
 
-        public DiceValueBag(int startIndex, int endIndex)
+        public DiceValueBag(int numberMin, int numberOfEyes)
         {
-            _startIndex = startIndex;
-            _endIndex = endIndex;
+            _startIndex = numberMin;
+            _endIndex = numberOfEyes;
 
             FillRandomBag();
         }

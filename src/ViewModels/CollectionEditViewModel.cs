@@ -7,7 +7,6 @@ using Dradavex.MyBoardGameCollection.Models.Extended;
 using Dradavex.MyBoardGameCollection.Models.User;
 using Dradavex.MyBoardGameCollection.Resources.Strings;
 using Dradavex.MyBoardGameCollection.ViewModels.Base;
-using Dradavex.MyBoardGameCollection.ViewModels.Base.Interfaces;
 
 namespace Dradavex.MyBoardGameCollection.ViewModels;
 

@@ -1,4 +1,3 @@
-using Dradavex.MyBoardGameCollection.Browser;
 using Dradavex.MyBoardGameCollection.Data;
 using Dradavex.MyBoardGameCollection.Events;
 using Dradavex.MyBoardGameCollection.Helpers;

@@ -6,12 +6,10 @@ using Microsoft.Maui.Devices;
 using Dradavex.MyBoardGameCollection.CloudService;
 using Dradavex.MyBoardGameCollection.Data;
 using Dradavex.MyBoardGameCollection.Events;
-using Dradavex.MyBoardGameCollection.Events.Base;
 using Dradavex.MyBoardGameCollection.Interfaces;
 using Dradavex.MyBoardGameCollection.Maui;
 using Dradavex.MyBoardGameCollection.Maui.Navigation;
 using Dradavex.MyBoardGameCollection.Resources.Strings;
-using Dradavex.MyBoardGameCollection.Utils.Base;
 using Dradavex.MyBoardGameCollection.ViewModels.Base;
 using Dradavex.MyBoardGameCollection.ViewModels.MoreList;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Dradavex.MyBoardGameCollection.Data;
 using Dradavex.MyBoardGameCollection.Events;
-using Dradavex.MyBoardGameCollection.Events.Base;
 using Dradavex.MyBoardGameCollection.Maui;
 using Dradavex.MyBoardGameCollection.Maui.Navigation;
 using Dradavex.MyBoardGameCollection.Models.User;

@@ -1,9 +1,6 @@
-using Controls.UserDialogs.Maui.Extensions;
-using Microsoft.Maui.Devices.Sensors;
 using Dradavex.MyBoardGameCollection.Events;
 using Dradavex.MyBoardGameCollection.Interfaces;
 using Dradavex.MyBoardGameCollection.Maui.Navigation;
-using Dradavex.MyBoardGameCollection.Models.Game;
 using Dradavex.MyBoardGameCollection.Objects.Enumerations;
 using Dradavex.MyBoardGameCollection.Resources.Strings;
 using Dradavex.MyBoardGameCollection.ViewModels.Base;

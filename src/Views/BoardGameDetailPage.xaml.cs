@@ -1,6 +1,4 @@
-using Dradavex.MyBoardGameCollection.Allgemein;
 using Dradavex.MyBoardGameCollection.Maui.Helpers;
-using Dradavex.MyBoardGameCollection.Objects.LogicLayer.Base;
 using Dradavex.MyBoardGameCollection.Resources.Strings;
 using Dradavex.MyBoardGameCollection.Views.Base;
 using Dradavex.MyBoardGameCollection.ViewModels;

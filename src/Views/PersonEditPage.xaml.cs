@@ -4,7 +4,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using Microsoft.Maui.Controls.Xaml;
 using Dradavex.MyBoardGameCollection.Maui.Helpers;
 using Dradavex.MyBoardGameCollection.Models.User;
-using Dradavex.MyBoardGameCollection.Resources.i18n;
 using Dradavex.MyBoardGameCollection.ViewModels;
 using Dradavex.MyBoardGameCollection.Views.Base;
 

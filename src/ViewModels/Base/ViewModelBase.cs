@@ -17,7 +17,6 @@ using Dradavex.MyBoardGameCollection.Maui;
 using Microsoft.Maui.ApplicationModel;
 using Dradavex.MyBoardGameCollection.Maui.Helpers;
 using Dradavex.MyBoardGameCollection.Maui.Navigation;
-using Dradavex.MyBoardGameCollection.Maui.Resources.Assembler;
 using Dradavex.MyBoardGameCollection.Resources.Strings;
 using Dradavex.MyBoardGameCollection.ViewModels.MultiSelect;
 using Microsoft.Maui.Controls;

@@ -3,7 +3,6 @@ using Dradavex.MyBoardGameCollection.Objects;
 using Dradavex.MyBoardGameCollection.Views.Popups;
 using Dradavex.MyBoardGameCollection.ViewModels.Base;
 using Dradavex.MyBoardGameCollection.Events;
-using Dradavex.MyBoardGameCollection.ViewModels.BoardgameEdit;
 using Dradavex.MyBoardGameCollection.Maui;
 
 namespace Dradavex.MyBoardGameCollection.ViewModels.Popups;

@@ -10,7 +10,6 @@ using Dradavex.MyBoardGameCollection.Models.User;
 using Dradavex.MyBoardGameCollection.Objects;
 using Dradavex.MyBoardGameCollection.ViewModels.Base;
 using Dradavex.MyBoardGameCollection.ViewModels.CollectionList;
-using Dradavex.MyBoardGameCollection.ViewModels.Main;
 
 namespace Dradavex.MyBoardGameCollection.ViewModels.Popups;
 

@@ -6,11 +6,8 @@ using Dradavex.MyBoardGameCollection.Data;
 using Dradavex.MyBoardGameCollection.Extensions;
 using Dradavex.MyBoardGameCollection.Helpers;
 using Dradavex.MyBoardGameCollection.Maui;
-using Dradavex.MyBoardGameCollection.Maui.Architecture.Text;
-using Dradavex.MyBoardGameCollection.Maui.Mobile;
 using Dradavex.MyBoardGameCollection.Maui.Navigation;
 using Dradavex.MyBoardGameCollection.Models.System;
-using Dradavex.MyBoardGameCollection.Services;
 using Dradavex.MyBoardGameCollection.ViewModels.Base;
 using Dradavex.MyBoardGameCollection.ViewModels.BoardGamesSearch;
 
