@@ -134,7 +134,7 @@ namespace Dradavex.MyBoardGameCollection.Maui
                 .AddSingleton<IEventAggregator>()
                 .AddSingleton<INavigationService>()
                 .AddSingleton<IUserDialogs>(UserDialogs.Instance)
-                .AddSingleton<IAd, Ad>();
+                .AddSingleton<IAd, Objects.Ad>();
 
             // This registration goes to the MAUI DependencyService, not the DI container, so it is
             // resolved through DependencyService.Get and not by constructor injection.

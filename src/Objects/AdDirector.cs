@@ -99,7 +99,7 @@ namespace Dradavex.MyBoardGameCollection.Objects
             return true;
         }
 
-        public void ShowInterstitial(AdType adType, Action onActionAdClosed)
+        public void ShowInterstitial(AdType adType, Action onActionAdClosed = null)
         {
             if (!ShowAds())
                 return;
