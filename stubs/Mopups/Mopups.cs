@@ -45,8 +45,8 @@ namespace Mopups.Services
     }
 
     /// <summary>
-    /// The popup stack, in push order (top = last). A pushed page joins the app's element tree (so its
-    /// resources resolve) and appears; a popped page leaves the stack and disappears before the pop returns.
+    /// The popup stack, in push order (top = last). A pushed page joins the app's window (so its resources
+    /// resolve and it can appear) and appears; a popped page leaves the stack and disappears before the pop returns.
     /// </summary>
     public class PopupNavigation : IPopupNavigation
     {
@@ -59,7 +59,7 @@ namespace Mopups.Services
             ArgumentNullException.ThrowIfNull(page);
             return MainThread.InvokeOnMainThreadAsync(() =>
             {
-                page.Parent ??= Application.Current;
+                page.Parent ??= (Element)Application.Current?.Windows.FirstOrDefault() ?? Application.Current;
                 _stack.Add(page);
                 page.SendAppearing();
             });
@@ -72,8 +72,7 @@ namespace Mopups.Services
                 var page = _stack.LastOrDefault() ?? throw new InvalidOperationException("No popup to pop.");
                 _stack.Remove(page);
                 page.SendDisappearing();
-                if (page.Parent == Application.Current)
-                    page.Parent = null;
+                page.Parent = null;
             });
         }
     }
