@@ -1,0 +1,28 @@
+using Dradavex.MyBoardGameCollection.CloudService.BoardGameAtlas.Objects;
+using Newtonsoft.Json.Linq;
+
+namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameAtlas;
+
+/// <summary>
+/// Reddit posts about a game, as the Board Game Atlas API served them: {"posts":[{"title","body","url"}]}.
+/// </summary>
+public static class BoardGameAtlasHelper
+{
+    /// <summary>
+    /// Page is 1-based. Returns null when the request or its answer fails.
+    /// </summary>
+    public static async Task<IEnumerable<RedditPost>> GetRedditPostsByGameName(string name, int page, int maxResults)
+    {
+        try
+        {
+            var url = $"https://api.boardgameatlas.com/api/search/reddit?name={Uri.EscapeDataString(name ?? "")}&skip={(page - 1) * maxResults}&limit={maxResults}";
+            using var client = new HttpClient(new ServerAddressHandler());
+            var json = await client.GetStringAsync(url);
+            return JObject.Parse(json)["posts"]?.ToObject<List<RedditPost>>();
+        }
+        catch (Exception)
+        {
+            return null;
+        }
+    }
+}
