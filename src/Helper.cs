@@ -273,7 +273,7 @@ namespace Dradavex.MyBoardGameCollection
         {
             try
             {
-                using (HttpClient client = new HttpClient())
+                using (HttpClient client = new HttpClient(new CloudService.ServerAddressHandler()))
                 {
                     return await client.GetStringAsync(new Uri(url)).ConfigureAwait(false);
                 }
@@ -300,7 +300,7 @@ namespace Dradavex.MyBoardGameCollection
 
             try
             {
-                using (HttpClient client = new HttpClient())
+                using (HttpClient client = new HttpClient(new CloudService.ServerAddressHandler()))
                 {
                     string jsonString = await client.GetStringAsync(new Uri(url));
                     if (string.IsNullOrEmpty(jsonString))
@@ -534,7 +534,7 @@ namespace Dradavex.MyBoardGameCollection
 
             try
             {
-                using (HttpClient client = new HttpClient())
+                using (HttpClient client = new HttpClient(new CloudService.ServerAddressHandler()))
                 {
                     StringContent content = new StringContent(jsonObject.ToString(), Encoding.UTF8, "application/json");
                     content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
@@ -563,7 +563,7 @@ namespace Dradavex.MyBoardGameCollection
 
             try
             {
-                using (HttpClient client = new HttpClient())
+                using (HttpClient client = new HttpClient(new CloudService.ServerAddressHandler()))
                 {
                     if (string.Equals(type, "GET", StringComparison.OrdinalIgnoreCase))
                     {

@@ -16,6 +16,7 @@ using Dradavex.MyBoardGameCollection.Helpers;
 using Dradavex.MyBoardGameCollection.Models.System;
 using Dradavex.MyBoardGameCollection.Objects;
 using Item = Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek.Objects.DetailResultObjects.Item;
+using Image = Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek.Objects.ImageResultObjects.Image;
 
 namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek;
 
@@ -708,7 +709,7 @@ public class BoardGameGeekHelper
         Helper.LogDebug("GetResponse: " + url);
         try
         {
-            using var client = new HttpClient();
+            using var client = new HttpClient(new ServerAddressHandler());
             client.DefaultRequestHeaders.Add("Accept-Encodig", "gzip, deflate, br");
             client.DefaultRequestHeaders.Add("Authorization", $"Bearer {BoardGameGeekBearerToken}");
             var response = await client.GetAsync(url);

@@ -38,7 +38,7 @@ public class CleverGamerHelper
             if (Cache.Get(url, out string cacheFile))
                 return JsonConvert.DeserializeObject<ImageSearchResult>(cacheFile);
 
-            using var client = new HttpClient();
+            using var client = new HttpClient(new ServerAddressHandler());
             Helper.LogDebug("Call: " + url);
             var response = await client.GetStringAsync(url);
             return JsonConvert.DeserializeObject<ImageSearchResult>(Cache.Add(url, response));
