@@ -7,6 +7,8 @@ using Dradavex.MyBoardGameCollection.Data;
 
 namespace Dradavex.MyBoardGameCollection.Maui.Migrations
 {
+    [DbContext(typeof(DataContext))]
+    [Migration(Id)]
     partial class initialcreate
     {
         protected override void BuildTargetModel(ModelBuilder modelBuilder)
