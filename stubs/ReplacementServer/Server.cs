@@ -157,7 +157,7 @@ public sealed class Server : IDisposable
         var games = q["id"].ToString().Split(',', StringSplitOptions.RemoveEmptyEntries)
             .Select(id => int.TryParse(id, out var i) ? Data.Find(i) : null).Where(g => g != null);
         var withComments = q["comments"] == "1";
-        var pageSize = Math.Clamp(Int(q["pagesize"]) ?? 100, 10, 100);
+        var pageSize = Math.Clamp(Int(q["pagesize"]) ?? 100, 1, 100);
         var page = Math.Max(Int(q["page"]) ?? 1, 1);
         return Xml(ctx, new XElement("items", new XAttribute("termsofuse", TermsOfUse), games.Select(g =>
         {
