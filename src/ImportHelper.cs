@@ -17,6 +17,7 @@ namespace Dradavex.MyBoardGameCollection
     using System.Globalization;
     using System.Linq;
     using System.Threading.Tasks;
+    using Player = Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek.Objects.UserPlayResultObjects.Player;
 
     public static class ImportHelper
     {

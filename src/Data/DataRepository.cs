@@ -24,6 +24,7 @@ using Dradavex.MyBoardGameCollection.ViewModels.BoardGameEditFull;
 using Dradavex.MyBoardGameCollection.ViewModels.BoardGames;
 using Dradavex.MyBoardGameCollection.ViewModels.CollectionList;
 using Microsoft.EntityFrameworkCore;
+using Language = Dradavex.MyBoardGameCollection.Models.User.Language;
 
 namespace Dradavex.MyBoardGameCollection.Data;
 
@@ -530,13 +531,13 @@ public class DataRepository : IDisposable
                     x.DependencyLevel == item.LanguageDependency);
 
 
-        var tag = await DataContext.Tags.AsNoTracking().FromSqlBuilder(DataContext.GetSqlBuilderForUsedTags(id)).ToArrayAsync();
+        var tag = await DataContext.Tags.FromSqlBuilder(DataContext.GetSqlBuilderForUsedTags(id)).AsNoTracking().ToArrayAsync();
 
-        var category = await DataContext.Categories.AsNoTracking().FromSqlBuilder(DataContext.GetSqlBuilderForUsedCategories(id)).ToArrayAsync();
+        var category = await DataContext.Categories.FromSqlBuilder(DataContext.GetSqlBuilderForUsedCategories(id)).AsNoTracking().ToArrayAsync();
 
-        var mechanic = await DataContext.Mechanics.AsNoTracking().FromSqlBuilder(DataContext.GetSqlBuilderForUsedMechanics(id)).ToArrayAsync();
+        var mechanic = await DataContext.Mechanics.FromSqlBuilder(DataContext.GetSqlBuilderForUsedMechanics(id)).AsNoTracking().ToArrayAsync();
 
-        var types = await DataContext.Types.AsNoTracking().FromSqlBuilder(DataContext.GetSqlBuilderForUsedTypes(id)).ToArrayAsync();
+        var types = await DataContext.Types.FromSqlBuilder(DataContext.GetSqlBuilderForUsedTypes(id)).AsNoTracking().ToArrayAsync();
 
         item.Media = media;
 
