@@ -1,7 +1,7 @@
 using Dradavex.MyBoardGameCollection.CloudService;
 using ReplacementServer;
 
-namespace MyBoardGameCollection.Tests;
+namespace Dradavex.MyBoardGameCollection.Tests;
 
 /// <summary>
 /// One replacement server for the whole test run, started in-process on a free port; the app's
