@@ -71,6 +71,7 @@ public sealed class UiThread : IDispatcher, IDispatcherProvider
     private readonly BlockingCollection<Action> _queue = new();
     private readonly Thread _thread;
     private int _pending;
+    private int _timers;
 
     internal UiThread()
     {
@@ -80,8 +81,8 @@ public sealed class UiThread : IDispatcher, IDispatcherProvider
 
     public bool IsDispatchRequired => Thread.CurrentThread != _thread;
 
-    /// <summary>True when no work is queued or running.</summary>
-    public bool IsIdle => Volatile.Read(ref _pending) == 0;
+    /// <summary>True when no work is queued, delayed or running and no timer runs.</summary>
+    public bool IsIdle => Volatile.Read(ref _pending) == 0 && Volatile.Read(ref _timers) == 0;
 
     public bool Dispatch(Action action)
     {
@@ -92,7 +93,8 @@ public sealed class UiThread : IDispatcher, IDispatcherProvider
 
     public bool DispatchDelayed(TimeSpan delay, Action action)
     {
-        Task.Delay(delay).ContinueWith(_ => Dispatch(action));
+        Interlocked.Increment(ref _pending);
+        Task.Delay(delay).ContinueWith(_ => _queue.Add(action));
         return true;
     }
 
@@ -163,6 +165,7 @@ public sealed class UiThread : IDispatcher, IDispatcherProvider
         public void Start()
         {
             Stop();
+            Interlocked.Increment(ref ui._timers);
             _timer = new System.Threading.Timer(_ => ui.Dispatch(() =>
             {
                 if (!IsRunning)
@@ -175,6 +178,8 @@ public sealed class UiThread : IDispatcher, IDispatcherProvider
 
         public void Stop()
         {
+            if (_timer != null)
+                Interlocked.Decrement(ref ui._timers);
             _timer?.Dispose();
             _timer = null;
         }

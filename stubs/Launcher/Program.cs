@@ -1,0 +1,16 @@
+// Stands in for Android's start of the app on the phone: it creates MainApplication, then the launcher
+// MainActivity (Screen.Launch), then shows the screen and reads lines from standard input until `quit` or
+// the end of input. The data folder is $PHONE_DATA_DIR (default ./appdata).
+using Dradavex.MyBoardGameCollection.Maui;
+using Launcher;
+
+var input = Console.In;
+using var screen = Screen.Launch<MainApplication, MainActivity>();
+Console.Write(screen.Render());
+Console.WriteLine("(tap <text> | type <field> <text> | enter <field> | tab <title> | back | quit)");
+while (input.ReadLine() is { } line && line.Trim() != "quit")
+{
+    var shown = screen.Send(line);
+    if (!screen.Asking)
+        Console.Write(shown);
+}
