@@ -8,5 +8,6 @@ global using Dradavex.MyBoardGameCollection.Helpers;
 global using Dradavex.MyBoardGameCollection.Extensions;
 global using Media = Dradavex.MyBoardGameCollection.Models.User.Media;
 global using Location = Dradavex.MyBoardGameCollection.Models.User.Location;
+global using Controls.UserDialogs.Maui;
 global using static Dradavex.MyBoardGameCollection.Constants;
 global using Microsoft.Maui.Layouts;
