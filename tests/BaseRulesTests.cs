@@ -10,6 +10,9 @@ using Dradavex.MyBoardGameCollection.Objects;
 using Dradavex.MyBoardGameCollection.Resources.Strings;
 using Dradavex.MyBoardGameCollection.ViewModels.BoardGamesSearch;
 using Dradavex.MyBoardGameCollection.ViewModels.CollectionList;
+using Android.StandIn;
+using Microsoft.Maui.Storage;
+using Newtonsoft.Json;
 using Xunit;
 using UiLanguage = Dradavex.MyBoardGameCollection.Objects.Language;
 
@@ -151,27 +154,6 @@ public class BaseRulesTests
     }
 
     [Fact]
-    public void TranslationsFollowTheCultureAndFallBackToTheKey()
-    {
-        var before = AppResources.Culture;
-        try
-        {
-            AppResources.Culture = CultureInfo.GetCultureInfo("en");
-            Assert.Equal("Cancel", Helper.GetTranslationText("Cancel"));
-            Assert.Equal("Edit Catan", Helper.GetTranslationText("Edit", "Catan"));
-            Assert.Equal("NoSuchKey", Helper.GetTranslationText("NoSuchKey"));
-
-            AppResources.Culture = CultureInfo.GetCultureInfo("de");
-            Assert.Equal("Abbrechen", AppResources.Cancel);
-            Assert.Equal("Abbrechen", Helper.GetTranslationText("Cancel"));
-        }
-        finally
-        {
-            AppResources.Culture = before;
-        }
-    }
-
-    [Fact]
     public void UnknownUiLanguageFallsBackToEnglish()
     {
         Assert.Equal("en", UiLanguage.GetLanguageByTwoLetterCode("xx").TwoLetterCode);
@@ -229,5 +211,78 @@ public class BaseRulesTests
         new IEventAggregator().GetEvent<BoardGameDeletedEvent>().Publish("id-1");
         Assert.Equal("again id-1", listener.Received);
         MessageHelper.Unregister<BoardGameDeletedEvent>(listener);
+    }
+}
+
+/// <summary>
+/// The base rules that need the phone's Preferences: the UI language and the search history. Also the
+/// translation culture, which is shared by the whole run.
+/// </summary>
+[Collection("phone")]
+public class BaseSettingsTests
+{
+    public BaseSettingsTests()
+    {
+        Phone.Install(Path.Combine(Path.GetTempPath(), "base-tests", Guid.NewGuid().ToString("N")));
+    }
+
+    [Fact]
+    public void TranslationsFollowTheCultureAndFallBackToTheKey()
+    {
+        var before = AppResources.Culture;
+        try
+        {
+            AppResources.Culture = CultureInfo.GetCultureInfo("en");
+            Assert.Equal("Cancel", Helper.GetTranslationText("Cancel"));
+            Assert.Equal("Edit Catan", Helper.GetTranslationText("Edit", "Catan"));
+            Assert.Equal("NoSuchKey", Helper.GetTranslationText("NoSuchKey"));
+
+            AppResources.Culture = CultureInfo.GetCultureInfo("de");
+            Assert.Equal("Abbrechen", AppResources.Cancel);
+            Assert.Equal("Abbrechen", Helper.GetTranslationText("Cancel"));
+        }
+        finally
+        {
+            AppResources.Culture = before;
+        }
+    }
+
+    [Fact]
+    public void ChosenLanguageChangesTheTextsAndUnknownFallsBackToEnglish()
+    {
+        var before = (AppResources.Culture, Thread.CurrentThread.CurrentUICulture);
+        try
+        {
+            AppSettings.DefaultLanguageCode = "de";
+            Helper.LoadResourceLanguage();
+            Assert.Equal("Abbrechen", AppResources.Cancel);
+            Assert.Equal("de", Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName);
+
+            AppSettings.DefaultLanguageCode = "xx";
+            Helper.LoadResourceLanguage();
+            Assert.Equal("Cancel", AppResources.Cancel);
+        }
+        finally
+        {
+            (AppResources.Culture, Thread.CurrentThread.CurrentUICulture) = before;
+        }
+    }
+
+    [Fact]
+    public void SearchHistoryKeepsNewestFirstWithoutRepeatsUpToTheCap()
+    {
+        SearchHistory.Push(new SearchOptions { Query = "Catan" });
+        SearchHistory.Push(new SearchOptions { Query = "Azul" });
+        SearchHistory.Push(new SearchOptions { Query = "catan" });
+        var texts = SearchHistory.GetHistoryItems().Select(x => x.Text).ToList();
+        Assert.Equal(["name: catan", "name: Azul"], texts.Take(2));
+        Assert.DoesNotContain("name: Catan", texts);
+
+        for (var i = 0; i < 120; i++)
+            SearchHistory.Push(new SearchOptions { Query = "game " + i });
+        Assert.Equal(100, SearchHistory.GetHistoryItems().Count);
+        var saved = JsonConvert.DeserializeObject<HistoryItem[]>(Preferences.Get("search-history", ""));
+        Assert.Equal(100, saved.Length);
+        Assert.Equal("name: game 119", saved[0].Text);
     }
 }
