@@ -4,7 +4,8 @@ using Newtonsoft.Json.Linq;
 namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameAtlas;
 
 /// <summary>
-/// Reddit posts about a game, as the Board Game Atlas API served them: {"posts":[{"title","body","url"}]}.
+/// Reddit posts about a game from the Board Game Atlas service (now closed; the replacement server
+/// answers in its place), read from {"posts":[{"title","body","url"}]}.
 /// </summary>
 public static class BoardGameAtlasHelper
 {
