@@ -4,6 +4,7 @@ global using Dradavex.MyBoardGameCollection.Maui;
 global using Dradavex.MyBoardGameCollection.Maui.Navigation;
 global using Dradavex.MyBoardGameCollection.ViewModels.Base;
 global using Dradavex.MyBoardGameCollection.Events;
+global using Dradavex.MyBoardGameCollection.Data;
 global using Dradavex.MyBoardGameCollection.Helpers;
 global using Dradavex.MyBoardGameCollection.Extensions;
 global using Media = Dradavex.MyBoardGameCollection.Models.User.Media;
