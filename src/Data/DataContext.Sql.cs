@@ -70,13 +70,13 @@ public partial class DataContext
                 ? $" AND bg.NumberOfPlayersMinimum = {sb.Add(players)} AND bg.NumberOfPlayersMaximum = {sb.Add(players)}"
                 : $" AND bg.NumberOfPlayersMinimum <= {sb.Add(players)} AND bg.NumberOfPlayersMaximum >= {sb.Add(players)}";
 
-        // Games that can be played within that many minutes.
+        // Games that can be played within that many minutes (a game without a playtime is left out).
         if (int.TryParse(filter.PlaytimeInMinutes, out var minutes))
-            sql += $" AND bg.AveragePlayTimeInMinutesLow <= {sb.Add(minutes)}";
+            sql += $" AND bg.AveragePlayTimeInMinutesLow BETWEEN 1 AND {sb.Add(minutes)}";
 
-        // Games suitable from that age on.
+        // Games suitable from that age on (a game without an age is left out).
         if (int.TryParse(filter.AgeRating, out var age))
-            sql += $" AND bg.MinimumAge <= {sb.Add(age)}";
+            sql += $" AND bg.MinimumAge BETWEEN 1 AND {sb.Add(age)}";
 
         if (int.TryParse(filter.ReleaseYear, out var year))
             sql += $" AND bg.PublishedYear = {sb.Add(year)}";

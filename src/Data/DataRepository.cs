@@ -197,10 +197,10 @@ public class DataRepository : IDisposable
         return await query.ToListAsync();
     }
 
-    public async Task<T> GetByIdAsync<T>(string id, bool trackChanges = false, bool useCache = false)
+    public async Task<T> GetByIdAsync<T>(string id, bool trackChanges = false, bool useCache = false, bool writeable = false)
         where T : SaveableEntity
     {
-        return await GetFirstOrDefaultAsync<T>(where: x => x.Id == id, trackChanges: trackChanges);
+        return await GetFirstOrDefaultAsync<T>(where: x => x.Id == id, trackChanges: trackChanges || writeable);
     }
 
     public async Task<List<T>> GetByIdsAsync<T>(IEnumerable<string> ids, bool trackChanges = false, bool useCache = false)
@@ -327,7 +327,7 @@ public class DataRepository : IDisposable
     /// overwritten; an existing item only gets UpdatedOn, and its changes are saved only if the
     /// context is already tracking it.
     /// </summary>
-    public async Task<DbResult<T>> UpsertAsync<T, TEvent>(T item, bool suppressEvent = false, bool suppressSync = false)
+    public async Task<DbResult<T>> UpsertAsync<T, TEvent>(T item, bool suppressEvent = false, bool suppressSync = false, bool sendEvent = true)
         where T : UserEntity
         where TEvent : PubSubEvent<T>, new()
     {
@@ -356,7 +356,7 @@ public class DataRepository : IDisposable
 
         await Commit(suppressSync);
 
-        if (!suppressEvent) WeakReferenceMessenger.Default.Send(new TEvent { Parameter = item });
+        if (!suppressEvent && sendEvent) WeakReferenceMessenger.Default.Send(new TEvent { Parameter = item });
 
 
         return new DbResult<T>(item);
@@ -853,6 +853,8 @@ public class DataRepository : IDisposable
         public async Task PurgeUserDataAsync()
     {
         await DataContext.ExecuteSqlBuilderAsync(DataContext.GetSqlBuilderForPurgingAllUserData());
+        // The rows are gone, so the context must no longer track them (a restore adds rows with the same Ids).
+        DataContext.ChangeTracker.Clear();
     }
 
     public async Task<BackupData> GetBackupDataAsync()

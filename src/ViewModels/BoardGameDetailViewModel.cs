@@ -622,7 +622,7 @@ public class BoardGameDetailViewModel : ViewModelBase
         var boardgame = await Item.ConvertCloudObjectsToBoardGame(DataRepository);
         boardgame.CollectionId = collection.Id;
 
-        var result = await DataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(boardgame, createAlsoLiked: false);
+        var result = await DataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(boardgame);
         if (result.IsSucces)
         {
             ShowToast(string.Format(Resources.Strings.AppResources.ItemAddedToCollection, Item.Name));

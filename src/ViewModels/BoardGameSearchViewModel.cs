@@ -914,7 +914,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 
                     // The upsert raises BoardGameSavedEvent, which recolours the matching row
                     // through OnBoardGameSaved.
-                    var response = await DataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(boardgame, saveAssociations: false);
+                    var response = await DataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(boardgame);
 
                     if (response.IsSucces)
                     {
