@@ -2,6 +2,8 @@ using Android.StandIn;
 using Dradavex.MyBoardGameCollection;
 using Dradavex.MyBoardGameCollection.Data;
 using Dradavex.MyBoardGameCollection.Events;
+using Dradavex.MyBoardGameCollection.Helpers;
+using Dradavex.MyBoardGameCollection.Interfaces;
 using Dradavex.MyBoardGameCollection.Models.Base;
 using Dradavex.MyBoardGameCollection.Models.Enumerations;
 using Dradavex.MyBoardGameCollection.Models.System;
@@ -11,6 +13,7 @@ using Dradavex.MyBoardGameCollection.ViewModels.CollectionList;
 using Microsoft.Data.Sqlite;
 using Newtonsoft.Json;
 using Xunit;
+using V1 = Dradavex.MyBoardGameCollection.Data.v1;
 using Location = Dradavex.MyBoardGameCollection.Models.User.Location;
 using Language = Dradavex.MyBoardGameCollection.Models.User.Language;
 using Play = Dradavex.MyBoardGameCollection.CloudService.BoardGameGeek.Objects.UserPlayResultObjects.Play;
@@ -124,7 +127,7 @@ public class DataTests : IDisposable
         var owned = await Collection("Owned");
         var tag = await Save(new Tag { Name = "Fun" });
         var coop = new BoardGameLink { LinkType = LinkTypes.Mechanic, LinkId = Mechanic.CooperativePlayId };
-        var catan = await Save(new BoardGame { Name = "Catan", CollectionId = owned, NumberOfPlayersMinimum = 3, NumberOfPlayersMaximum = 4, AveragePlayTimeInMinutesLow = 60, MinimumAge = 10, PublishedYear = 1995, Weight_x1000 = 2300, ScoreInPercent = 71, PurchasedOn = new DateTime(2020, 1, 1), LinkItems = [new BoardGameLink { LinkType = LinkTypes.Tag, LinkId = tag.Id }] });
+        var catan = await Save(new BoardGame { Name = "Catan", CollectionId = owned, NumberOfPlayersMinimum = 3, NumberOfPlayersMaximum = 4, AveragePlayTimeInMinutesLow = 60, MinimumAge = 10, PublishedYear = 1995, Weight_x1000 = 2300, ScoreInPercent = 71, PurchasedOn = new DateTime(2020, 1, 1), LinkItems = [new BoardGameLink { LinkType = LinkTypes.Tag, LinkId = tag.Id }, new BoardGameLink { LinkType = LinkTypes.Category, LinkId = "fvqDfGY5lUG3VA3Xm9wmwQ" }] });
         await Save(new BoardGame { Name = "Catan: Seafarers", CollectionId = owned, ParentGameId = catan.Id, NumberOfPlayersMinimum = 3, NumberOfPlayersMaximum = 4, PublishedYear = 1997, Weight_x1000 = 2500, ScoreInPercent = 60 });
         await Save(new BoardGame { Name = "Pandemic", CollectionId = owned, NumberOfPlayersMinimum = 2, NumberOfPlayersMaximum = 4, AveragePlayTimeInMinutesLow = 45, MinimumAge = 8, PublishedYear = 2008, Weight_x1000 = 2400, ScoreInPercent = 76, IsFavorite = true, PurchasedOn = new DateTime(2022, 1, 1), LinkItems = [coop] });
         await Save(new BoardGame { Name = "Azul", NameToSortOn = "Zzz", CollectionId = owned, NumberOfPlayersMinimum = 2, NumberOfPlayersMaximum = 2, AveragePlayTimeInMinutesLow = 30, MinimumAge = 8, PublishedYear = 2017, Weight_x1000 = 1800, ScoreInPercent = 78, IsDigital = true, LoanedByPersonId = "p", PurchasedOn = new DateTime(2021, 1, 1) });
@@ -161,7 +164,7 @@ public class DataTests : IDisposable
         Assert.Equal("Azul", await Names(f => f.IsDigital = true));
         Assert.Equal("Catan", await Names(f => f.Tags = [tag]));
         Assert.Equal("Pandemic", await Names(f => f.Mechanics = [new Mechanic { Id = Mechanic.CooperativePlayId }]));
-        Assert.Equal("", await Names(f => f.Categories = [new Category { Id = "APXAHkuvpEC1xSwJYM1GA" }]));
+        Assert.Equal("Catan", await Names(f => f.Categories = [new Category { Id = "fvqDfGY5lUG3VA3Xm9wmwQ" }]));
         Assert.Equal("Catan,Pandemic", await Names(f => { f.MinWeightAsString = "2,3"; f.MaxWeightAsString = "2.4"; }));
     }
 
@@ -258,5 +261,37 @@ public class DataTests : IDisposable
         SqliteConnection.ClearAllPools();
 
         Assert.Equal("Fun", (await _repo.GetAsync<Tag>()).Single().Name);
+    }
+
+    private class Folders : IPlatformSpecific
+    {
+        public string GetApplicationFolder() => Directory.CreateDirectory(Path.Combine(Phone.DataFolder, "external")).FullName;
+        public string GetDatabaseOldLocation() => V1.Repository.DatabaseLocation;
+        public bool IsChromeInstalled() => false;
+        public void OpenBackupFolder() { }
+    }
+
+    [Fact]
+    public async Task VersionOneDatabaseIsMigratedOnce()
+    {
+        Microsoft.Maui.Controls.DependencyService.RegisterSingleton<IPlatformSpecific>(new Folders());
+        using (var v1 = new SQLite.SQLiteConnection(V1.Repository.DatabaseLocation))
+        {
+            v1.CreateTable<V1.BoardGame>();
+            v1.CreateTable<Collection>();
+            v1.CreateTable<Player>();
+            v1.Insert(new Collection { Id = "c", Name = "Shelf" });
+            v1.Insert(new Player { Id = "p", Name = "Ann" });
+            v1.Insert(new V1.BoardGame { Id = "g", Name = "Old", CollectionId = "c", CategoryIdsAsString = "fvqDfGY5lUG3VA3Xm9wmwQ" });
+        }
+
+        Assert.True(MigrationHelper.NeedsMigrate());
+        Assert.Null(await MigrationHelper.EnsureMigratedToEFCoreDatabaseAsync(new V1.Repository(), _repo));
+
+        Assert.False(MigrationHelper.NeedsMigrate());
+        Assert.True(File.Exists(V1.Repository.DatabaseLocationMigrated));
+        Assert.Equal(["Shelf"], (await _repo.GetAsync<Collection>()).Select(x => x.Name));
+        Assert.Equal("Ann", (await _repo.GetByIdAsync<Person>("p")).Name);
+        Assert.Equal(["Dice"], (await _repo.GetBoardGameForDetailById("g")).Categories);
     }
 }
