@@ -9,6 +9,7 @@ using Dradavex.MyBoardGameCollection.Models.Enumerations;
 using Dradavex.MyBoardGameCollection.Models.System;
 using Dradavex.MyBoardGameCollection.Models.User;
 using Dradavex.MyBoardGameCollection.Objects;
+using Dradavex.MyBoardGameCollection.ViewModels.BoardGames;
 using Dradavex.MyBoardGameCollection.ViewModels.CollectionList;
 using Microsoft.Data.Sqlite;
 using Newtonsoft.Json;
@@ -293,5 +294,21 @@ public class DataTests : IDisposable
         Assert.Equal(["Shelf"], (await _repo.GetAsync<Collection>()).Select(x => x.Name));
         Assert.Equal("Ann", (await _repo.GetByIdAsync<Person>("p")).Name);
         Assert.Equal(["Dice"], (await _repo.GetBoardGameForDetailById("g")).Categories);
+    }
+
+    [Fact]
+    public async Task CsvExportWritesOneUnquotedLinePerGame()
+    {
+        Microsoft.Maui.Controls.DependencyService.RegisterSingleton<IPlatformSpecific>(new Folders());
+        var items = new List<BoardGameForList>
+        {
+            new() { Name = "Catan, 5th", PublishedYear = 1995, NumberOfPlayersMinimum = 3, NumberOfPlayersMaximum = 4, MinimumAge = 10, Weight_x1000 = 2300, ScoreInPercentage = 71, AveragePlayTimeInMinutesLow = 60, IsFavorite = true },
+            new() { Name = "Azul", PublishedYear = 2017 }
+        };
+
+        Assert.Null(await CsvHelper.StartExportForBoardGameList(items, "list.csv", null));
+
+        var lines = File.ReadAllLines(Path.Combine(CsvHelper.GetExportLocation(), "list.csv"));
+        Assert.Equal(["Catan. 5th,1995,Complexity of 2.30,71%,60',3-4 players,10+,Favorite", "Azul,2017,,,,,,"], lines);
     }
 }
