@@ -34,12 +34,11 @@ public class Repository
     public Task<List<Player>> GetPlayers() => GetAll<Player>();
 
     /// <summary>
-    /// A table the old database never had reads as empty.
+    /// Each table is named after its class; a table the old database never had reads as empty.
     /// </summary>
     private async Task<List<T>> GetAll<T>() where T : new()
     {
-        var table = _connection.TableMappings.FirstOrDefault(x => x.MappedType == typeof(T))?.TableName ?? typeof(T).Name;
-        if (!(await GetTables()).Contains(table))
+        if (!(await GetTables()).Contains(typeof(T).Name))
             return new List<T>();
 
         return await _connection.Table<T>().ToListAsync();
