@@ -27,7 +27,7 @@ namespace MyBoardGameCollection.Tests;
 /// <summary>
 /// The data layer through DataRepository, each test on a new database in a fresh data folder.
 /// </summary>
-[Collection("Phone")]
+[Collection("phone")]
 public class DataTests : IDisposable
 {
     private readonly DataRepository _repo;
