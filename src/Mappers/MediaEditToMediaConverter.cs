@@ -1,5 +1,4 @@
 using Dradavex.MyBoardGameCollection.ViewModels.MediaEdit;
-using Media = Dradavex.MyBoardGameCollection.Models.User.Media;
 using Dradavex.MyBoardGameCollection.Mappers.Base;
 
 namespace Dradavex.MyBoardGameCollection.Mappers;

@@ -1,4 +1,3 @@
-using Media = Dradavex.MyBoardGameCollection.Models.User.Media;
 using Dradavex.MyBoardGameCollection.Mappers.Base;
 using Dradavex.MyBoardGameCollection.ViewModels.MediaEdit;
 

@@ -1,7 +1,6 @@
 using Dradavex.MyBoardGameCollection.Mappers.Base;
 using Dradavex.MyBoardGameCollection.Models.Enumerations;
 using Dradavex.MyBoardGameCollection.ViewModels.MediaList;
-using Media = Dradavex.MyBoardGameCollection.Models.User.Media;
 
 namespace Dradavex.MyBoardGameCollection.Mappers;
 

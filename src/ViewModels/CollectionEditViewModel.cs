@@ -58,7 +58,7 @@ public class CollectionEditViewModel : EditViewModel<Collection>
 		INavigationService navigationService,
 		DataRepository dataRepository,
 		IEventAggregator eventAggregator,
-		UserDialogs.Maui.IUserDialogs userDialogs) : base(navigationService, dataRepository, eventAggregator, userDialogs)
+		global::Controls.UserDialogs.Maui.IUserDialogs userDialogs) : base(navigationService, dataRepository, eventAggregator, userDialogs)
 	{
 	}
 

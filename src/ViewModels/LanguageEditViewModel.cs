@@ -16,7 +16,7 @@ public class LanguageEditViewModel : EditViewModel<Language>
 		INavigationService navigationService,
 		DataRepository dataRepository,
 		IEventAggregator eventAggregator,
-		UserDialogs.Maui.IUserDialogs userDialogs) : base(navigationService, dataRepository, eventAggregator, userDialogs)
+		global::Controls.UserDialogs.Maui.IUserDialogs userDialogs) : base(navigationService, dataRepository, eventAggregator, userDialogs)
     {
     }
 

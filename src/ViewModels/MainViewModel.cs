@@ -21,7 +21,7 @@ public class MainViewModel : ViewModelBase
         INavigationService navigationService,
         DataRepository dataRepository,
         IEventAggregator eventAggregator,
-        UserDialogs.Maui.IUserDialogs userDialogs,
+        global::Controls.UserDialogs.Maui.IUserDialogs userDialogs,
         IPlatformSpecific platformSpecific) : base(navigationService, eventAggregator, userDialogs)
     {
         DataRepository = dataRepository;

@@ -1,7 +1,7 @@
 using Dradavex.MyBoardGameCollection.ViewModels.Base;
 using MColor = Microsoft.Maui.Graphics.Color;
 
-namespace Dradavex.MyBoardGameCollection.ViewModels.BoardGame
+namespace Dradavex.MyBoardGameCollection.ViewModels.BoardGames
 {
     /// <summary>
     /// Game entry with a background colour for collection lists; plain auto-properties raise no

@@ -1,3 +1,6 @@
+using Controls.UserDialogs.Maui;
+using Dradavex.MyBoardGameCollection.Data;
+
 namespace Dradavex.MyBoardGameCollection.ViewModels.Popups;
 
 /// <summary>

@@ -1,3 +1,4 @@
+using Dradavex.MyBoardGameCollection.Data;
 using System.Collections.ObjectModel;
 using Dradavex.MyBoardGameCollection.ViewModels.MediaList;
 

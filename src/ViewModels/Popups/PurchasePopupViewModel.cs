@@ -1,3 +1,5 @@
+using Controls.UserDialogs.Maui;
+
 namespace Dradavex.MyBoardGameCollection.ViewModels.Popups;
 
 /// <summary>
