@@ -1,5 +1,9 @@
 using Dradavex.MyBoardGameCollection.CloudService;
 using ReplacementServer;
+using Xunit;
+
+// The phone stand-in and the server address are process-wide, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Dradavex.MyBoardGameCollection.Tests;
 
