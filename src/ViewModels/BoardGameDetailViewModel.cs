@@ -229,7 +229,7 @@ public class BoardGameDetailViewModel : ViewModelBase
     public override void OnNavigatedFrom(INavigationParameters parameters)
     {
         base.OnNavigatedFrom(parameters);
-        if(IsAlsoLiked) parameters.Add("back-from-also-like", true);
+        if(IsAlsoLiked) parameters?.Add("back-from-also-like", true);
     }
 
     /// <summary>

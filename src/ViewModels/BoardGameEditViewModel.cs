@@ -314,6 +314,8 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 
             if (!string.IsNullOrEmpty(nm))
                 SetPageTitle(nm, yr);
+            if (HasParameterValue(parameters, "background-color", out string backgroundColor))
+                PageBackground = Color.FromArgb(backgroundColor);
             var supportingData = await DataRepository.GetSupportingDataForEditBoardGameScreenAsync();
 
             // LeadWith puts the "new" entry first in each lookup list. For that reason New() picks

@@ -313,7 +313,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 			// await finishes once the inner task has started, not when the export completes.
 			await Task.Factory.StartNew(async () =>
 			{
-				var filePath = await CsvHelper.StartExportForBoardGameList(Items, filename);
+				var filePath = await CsvHelper.StartExportForBoardGameList(Items, filename, null);
 
                 if (string.IsNullOrEmpty(filePath) == false)
                 {
@@ -517,8 +517,8 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 				collections,
 				x => x.Id,
 				x => x.Name,
-				parameterKey: "selected-collection",
-				allowMultiSelect: false
+				Filter?.Collection,
+				"selected-collection"
 			);
 		}
 		protected override async Task<IEnumerable<BoardGameForList>> GetItems()

@@ -323,7 +323,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
                     }
                     else
                     {
-                        await Refresh(reload: true).ConfigureAwait(false);
+                        await Refresh(force: true).ConfigureAwait(false);
                     }
                 });
             }
@@ -465,7 +465,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
                 return GetCommand(
                   async (object o) =>
                   {
-                      await OnHighlightedGameSelected((Controls.Objects.HighlightedObjects.HighlightedGame)o);
+                      await OnHighlightedGameSelected((MyBoardGameCollection.Controls.Objects.HighlightedObjects.HighlightedGame)o);
                   });
             }
         }
@@ -973,7 +973,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 
             IsSearchActive = true;
 
-            await Refresh(reload: true);
+            await Refresh(force: true);
 
             if (Items == null || Items.Count == 0)
             {
@@ -1073,7 +1073,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
             // page to ask for.
             SearchOptions.Page++;
 
-            await Refresh(reload: false);
+            await Refresh(force: false);
         }
 
         /// <summary>

@@ -57,6 +57,6 @@ public class LanguageListViewModel : ListViewModel<LanguageForList>
                 Id = x.Id,
                 Name = x.Name
             },
-            orderByKey: x => x.Name);
+            orderBy: x => x.Name);
     }
 }

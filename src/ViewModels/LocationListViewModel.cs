@@ -61,6 +61,6 @@ public class LocationListViewModel : ListViewModel<LocationForList>
                 Name = x.Name,
                 Notes = x.Notes
             },
-            orderByKey: x => x.Name);
+            orderBy: x => x.Name);
     }
 }

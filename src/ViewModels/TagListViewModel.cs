@@ -53,7 +53,7 @@ public class TagListViewModel : ListViewModel<TagForList>
     {
         // Projects tags into list rows sorted by name.
         return await DataRepository.GetAsync<Tag, TagForList>(
-            selector: x => new TagForList
+            select: x => new TagForList
             {
                 Id = x.Id,
                 Name = x.Name,

@@ -178,7 +178,7 @@ public abstract class
     }
 
 
-    protected T GetParameterValue<T>(INavigationParameters parameters, string key, T defaultValue)
+    protected T GetParameterValue<T>(INavigationParameters parameters, string key, T defaultValue = default)
     {
         if (parameters == null)
         {
@@ -344,7 +344,7 @@ public abstract class
                 itemsForList.ToArray()
             },
             {
-                "selected-item", itemsForList.Where(x => x.Id == getId(selectedItem))
+                "selected-items-array", itemsForList.FirstOrDefault(x => selectedItem != null && x.Id == getId(selectedItem))
             }
         });
     }
@@ -423,6 +423,12 @@ public abstract class
     }
 
 
+    internal void ShowToast(string message, ToastType toastType)
+    {
+        ShowToast(message);
+    }
+
+
     internal async Task<string> ShowSingleSelectPopup(string title, string[] items)
     {
         Log("ShowSingleSelectPopup: " + title);
@@ -478,6 +484,12 @@ public abstract class
 
     public void UnsubscribeEvent<TEventType>(Action onEvent)
         where TEventType : PubSubEvent, new()
+    {
+        MessageHelper.Unregister<TEventType>(this);
+    }
+
+    public void UnsubscribeEvent<TEventType, T>(Action<T> onEvent)
+        where TEventType : PubSubEvent<T>, new()
     {
         MessageHelper.Unregister<TEventType>(this);
     }

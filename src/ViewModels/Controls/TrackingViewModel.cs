@@ -50,7 +50,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Controls
 
         #endregion
 
-        public TrackingViewModel() : base()
+        public TrackingViewModel() : base(null)
         {
             Timer.Elapsed += (sender, e) => { AddChange(); };
         }

@@ -18,7 +18,7 @@ public class BarcodePopupViewModel : ViewModelBase
         set => SetValue(value);
     }
 
-    protected BarcodePopupViewModel(INavigationService navigationService) : base(navigationService)
+    public BarcodePopupViewModel(INavigationService navigationService) : base(navigationService)
     {
     }
 

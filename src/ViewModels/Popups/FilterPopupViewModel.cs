@@ -54,10 +54,10 @@ public class FilterPopupViewModel : ViewModelBase
 
         await this.ShowMultiSelectPopup(
             _tags = items,
-            first: x => x.Id,
-            secondary: x => x.Name,
+            getId: x => x.Id,
+            getName: x => x.Name,
             selectedItems: Filter.Tags,
-            returnKey: "tags");
+            prefix: "tags");
     },  "SelectTagsCommand");
 
     public ICommand SelectMechanicsCommand => GetCommand(async () =>
@@ -65,10 +65,10 @@ public class FilterPopupViewModel : ViewModelBase
         var items = await DataRepository.GetMechanicsUsedInBoardGames();
         await this.ShowMultiSelectPopup(
             _mechanics = items,
-            first: x => x.Id,
-            secondary: x => x.Name,
+            getId: x => x.Id,
+            getName: x => x.Name,
             selectedItems: Filter.Mechanics,
-            returnKey: "mechanics");
+            prefix: "mechanics");
     }, "SelectMechanicsCommand");
 
     public ICommand SelectCategoriesCommand => GetCommand(async () =>
@@ -76,10 +76,10 @@ public class FilterPopupViewModel : ViewModelBase
         var items = await DataRepository.GetCategoriesUsedInBoardGames();
         await this.ShowMultiSelectPopup(
             _categories = items,
-            first: x => x.Id,
-            secondary: x => x.Name,
+            getId: x => x.Id,
+            getName: x => x.Name,
             selectedItems: Filter.Categories,
-            returnKey: "categories");
+            prefix: "categories");
     }, "SelectCategoriesCommand");
 
     public ICommand ClosePopupCommand => GetCommand(async () => { await NavigationService.GoBackAsync(); }, "ClosePopupCommand");
@@ -116,30 +116,30 @@ public class FilterPopupViewModel : ViewModelBase
     {
         return this.CheckForMultSelectUpdated(
             parameters: parameters,
-            returnKey: "tags",
-            currentList: _tags,
-            first: x => x.Id,
-            onAdd: items => Filter.Tags = items);
+            prefix: "tags",
+            items: _tags,
+            getId: x => x.Id,
+            onResult: items => Filter.Tags = items);
     }
 
     private bool CheckForSelectedMechanicsUpdated(INavigationParameters parameters)
     {
         return this.CheckForMultSelectUpdated(
             parameters: parameters,
-            returnKey: "mechanics",
-            currentList: _mechanics,
-            first: x => x.Id,
-            onAdd: items => Filter.Mechanics = items);
+            prefix: "mechanics",
+            items: _mechanics,
+            getId: x => x.Id,
+            onResult: items => Filter.Mechanics = items);
     }
 
     private bool CheckForSelectedCategoriesUpdated(INavigationParameters parameters)
     {
         return this.CheckForMultSelectUpdated(
             parameters: parameters,
-            returnKey: "categories",
-            currentList: _categories,
-            first: x => x.Id,
-            onAdd: items => Filter.Categories = items);
+            prefix: "categories",
+            items: _categories,
+            getId: x => x.Id,
+            onResult: items => Filter.Categories = items);
     }
 
     private void Clear()

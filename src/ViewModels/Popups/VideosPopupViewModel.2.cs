@@ -68,7 +68,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Popups
 
             if (response.IsSuccess)
             {
-                return MapExtensions.MapToEnumerable<BoardGameVideoToListConverter, CloudService.Objects.VideoResultItem, VideoForList>(response.Items);
+                return Extensions.MapExtensions.MapToEnumerable<BoardGameVideoToListConverter, CloudService.Objects.VideoResultItem, VideoForList>(response.Items);
             }
             // A failed response yields an empty list rather than an error, so the popup just shows
             // no videos.
