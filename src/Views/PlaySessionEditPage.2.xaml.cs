@@ -1,16 +1,12 @@
 namespace Dradavex.MyBoardGameCollection.Views;
 
-using BasePlaySessionSaveObjects;
 using Controls;
-using Database;
 using Extensions;
-using Localization;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Controls;
 using Newtonsoft.Json.Linq;
 using ViewModels.PlaySessionObjects;
-using Resources = Resources.Resources;
 using Syncfusion.Maui.Buttons;
 using Syncfusion.Maui.Inputs;
 using ViewModels;
@@ -20,16 +16,17 @@ public partial class PlaySessionEditPage : Base.EditContentPage
 	private PlaySessionEditPage parentPage;
 	private StackLayout AdContent;
 
-	public PlaySessionEditPage(PlaySessionEditViewModel viewModel) : base(viewModel)
+	public PlaySessionEditPage(PlaySessionEditViewModel viewModel) : this()
 	{
-		InitializeComponent();
-
-		AdContent = AdContent;
+		BindingContext = viewModel;
 	}
 
 	private void InitializeComponent()
 	{
 		parentPage = this;
+		// The player rows find the page under this name (PlaySessionEditPage.3.xaml.cs).
+		Microsoft.Maui.Controls.Internals.NameScope.SetNameScope(this, new Microsoft.Maui.Controls.Internals.NameScope());
+		Microsoft.Maui.Controls.Internals.NameScope.GetNameScope(this).RegisterName("parentPage", this);
 		AdContent = new StackLayout();
 
 		SetBinding(TitleProperty, new Binding("PageTitle"));

@@ -15,8 +15,12 @@ namespace Dradavex.MyBoardGameCollection.Views
 {
     public partial class PlaySessionEditPage : EditContentPage
     {
+        private object LoadPlayerTemplate() => new cf { root = this }.LoadDataTemplate();
+
         private sealed partial class cf
         {
+            internal object root;
+
             /// <summary>
             /// Builds the per-player row: headers in rows 0 and 2, with each one's input directly
             /// below it in rows 1 and 3. A new grid is built on each call, so rows never share

@@ -31,7 +31,7 @@ public partial class PlaySessionEditPage : EditContentPage
         // Hooked up only once per view model, even if the binding context is reassigned; an action
         // already set is left as is.
         vm.OnAfterDataLoad = this.GetAfterDataLoadAction(
-            isNewFunc: () => vm.Item.IsNew,
+            isNew: () => vm.Item.IsNew,
             deleteCommand: vm.DeleteCommand);
     }
 }

@@ -14,7 +14,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Popups;
 /// </summary>
 public class BarcodeScanPopupViewModel : ViewModelBase
 {
-    private string? Barcode { get; set; }
+    public string? Barcode { get; set; }
 
     public bool IsAnalyzing
     {

@@ -68,5 +68,6 @@ public class ImagePopupViewModel : ViewModelBase
         Description = GetParameterValue<string>(parameters, "description");
         ImageUrl = GetParameterValue<string>(parameters, "url");
         ImageUrlThumb = GetParameterValue<string>(parameters, "url-thumb");
+        RaisePropertyChanged(nameof(ShowMarkMainButton));
     }
 }
