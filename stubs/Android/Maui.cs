@@ -1,6 +1,6 @@
 // Stands in for MAUI's Android layer (Microsoft.Maui on net-android, not available here): the application
-// builds the MauiApp, and the activity makes the app's window and sends the window's created and activated
-// events, as on a phone (so App.OnStart runs).
+// builds the MauiApp, and the activity makes the app's window, gives it its handler (Dialogs.cs) and sends the
+// window's created and activated events, as on a phone (so App.OnStart runs).
 using Android.Runtime;
 using Microsoft.Extensions.DependencyInjection;
 
@@ -35,8 +35,9 @@ namespace Microsoft.Maui
         {
             base.OnCreate(savedInstanceState);
             var platformApplication = MauiApplication.Current;
-            var context = new MauiContext(platformApplication.Services);
+            var context = new MauiContext(new Android.StandIn.PlatformServices(platformApplication.Services));
             var window = platformApplication.Application.CreateWindow(new ActivationState(context));
+            window.Handler = new Android.StandIn.PhoneHandler(context);
             window.Created();
             window.Activated();
         }
