@@ -18,7 +18,8 @@ public static class AnalyticsHelper
 	{
 		SentrySdk.Init(options =>
 		               {
-			               options.Dsn = "YOUR_SENTRY_DSN";
+			               // No DSN is configured (the given one was a placeholder, which Sentry refuses), so Sentry stays off.
+			               options.Dsn = "";
 			               options.AutoSessionTracking = true;
 			               options.IsGlobalModeEnabled = true;
 			               options.AttachStacktrace = true;
