@@ -27,7 +27,24 @@ internal static class Essentials
         Phone.Hook(typeof(Share), "SetDefault", openers);
         Phone.Hook(typeof(Email), "SetDefault", openers);
         Phone.Hook(typeof(FilePicker), "SetDefault", new ConsoleFilePicker());
+        Microsoft.Maui.Controls.DependencyService.Register<Microsoft.Maui.Controls.Internals.IFontNamedSizeService, NamedFontSizes>();
     }
+}
+
+/// <summary>The named font sizes ("Small", "Large", ...) in Android's units.</summary>
+internal sealed class NamedFontSizes : Microsoft.Maui.Controls.Internals.IFontNamedSizeService
+{
+    public double GetNamedSize(Microsoft.Maui.Controls.NamedSize size, Type targetElementType, bool useOldSizes) => size switch
+    {
+        Microsoft.Maui.Controls.NamedSize.Micro => 10,
+        Microsoft.Maui.Controls.NamedSize.Medium => 17,
+        Microsoft.Maui.Controls.NamedSize.Large => 22,
+        Microsoft.Maui.Controls.NamedSize.Body or Microsoft.Maui.Controls.NamedSize.Subtitle => 16,
+        Microsoft.Maui.Controls.NamedSize.Caption => 12,
+        Microsoft.Maui.Controls.NamedSize.Title => 24,
+        Microsoft.Maui.Controls.NamedSize.Header => 96,
+        _ => 14,
+    };
 }
 
 /// <summary>Preferences by container (sharedName) and key, saved to one JSON file on every change.</summary>
