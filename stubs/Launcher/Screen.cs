@@ -498,6 +498,8 @@ public sealed class Screen : IDisposable
 
     private static (string, Action) FindTab(string title)
     {
+        if (Popups.Count > 0)
+            return ("(a popup covers the tabs)", null);
         var item = (WindowPage as Shell)?.CurrentItem;
         var section = Match(item?.Items.ToList() ?? [], title, s => s.Title);
         return section == null ? ($"(no tab \"{title}\")", null) : (null, () => SelectTab(item, section));
@@ -554,13 +556,14 @@ public sealed class Screen : IDisposable
         }
     }
 
-    /// <summary>The first with the text (ignoring case), else the first containing it.</summary>
+    /// <summary>The first with the text (ignoring case), else the first starting with it, else the first containing it.</summary>
     private static T Match<T>(IList<T> all, string text, Func<T, string> textOf) where T : class
     {
         text = text.Trim();
         if (text.Length == 0)
             return null;
         return all.FirstOrDefault(s => string.Equals(Bare(textOf(s)), text, StringComparison.OrdinalIgnoreCase))
+            ?? all.FirstOrDefault(s => Bare(textOf(s))?.StartsWith(text, StringComparison.OrdinalIgnoreCase) == true)
             ?? all.FirstOrDefault(s => Bare(textOf(s))?.Contains(text, StringComparison.OrdinalIgnoreCase) == true);
     }
 
@@ -730,7 +733,7 @@ public sealed class Screen : IDisposable
         public override void Flush() => target.Flush();
     }
 
-    /// <summary>Work the app waits for off the UI thread: HTTP requests under way and pending Task.Delay timers.</summary>
+    /// <summary>Work the app waits for off the UI thread: HTTP requests under way and the UI thread's pending Task.Delay timers.</summary>
     private sealed class Work : EventListener, IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
     {
         private readonly ConcurrentDictionary<long, byte> _delays = new();
@@ -749,7 +752,7 @@ public sealed class Screen : IDisposable
 
         protected override void OnEventWritten(EventWrittenEventArgs e)
         {
-            if (e.EventName == "TraceOperationBegin" && e.Payload?.Count > 1 && e.Payload[1] as string == "Task.Delay")
+            if (e.EventName == "TraceOperationBegin" && e.Payload?.Count > 1 && e.Payload[1] as string == "Task.Delay" && Phone.UiThread?.IsDispatchRequired == false)
                 _delays[Convert.ToInt64(e.Payload[0])] = 0;
             else if (e.EventName == "TraceOperationEnd" && e.Payload?.Count > 0)
                 _delays.TryRemove(Convert.ToInt64(e.Payload[0]), out _);
