@@ -47,7 +47,8 @@ public class ViewModelTests : IDisposable
                 app.MainPage = new ContentPage();
                 ((Microsoft.Maui.IApplication)app).CreateWindow(null);
             }
-            app.Resources["PrimaryColor"] = Colors.Blue;
+            if (!app.Resources.TryGetValue("PrimaryColor", out _))
+                app.Resources["PrimaryColor"] = Colors.Blue;
         });
     }
 
