@@ -1,7 +1,8 @@
 // Stands in for the Essentials that Android provides (MAUI's Essentials throw on plain net10.0): installed
 // through MAUI's internal SetDefault/SetCurrent hooks by Phone.Install. Preferences live in a JSON file and
 // the app's folders under the phone's data folder; the network is the internet; the device is an Android
-// phone; what would open in another app is printed; a file is picked by typing its path.
+// phone (with its named font sizes); what would open in another app is printed; a file is picked by typing
+// its path.
 using System.Globalization;
 using System.Text.Json;
 using Microsoft.Maui.ApplicationModel;
