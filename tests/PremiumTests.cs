@@ -110,7 +110,7 @@ public class PremiumTests
     [Fact]
     public void APremiumActionWithoutTimeOpensThePurchasePopup()
     {
-        if (Microsoft.Maui.Controls.Application.Current == null)
+        if (Microsoft.Maui.Controls.Application.Current is not App)
             Phone.Launch<MainApplication, MainActivity>();
         var done = 0;
 

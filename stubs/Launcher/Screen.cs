@@ -13,6 +13,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Input;
 using Android.StandIn;
+using CommunityToolkit.Mvvm.Messaging;
 using Mopups.Pages;
 using Mopups.Services;
 
@@ -59,8 +60,10 @@ public sealed class Screen : IDisposable
         var screen = new Screen();
         try
         {
+            // A start on the phone is a fresh process: no popups, nothing registered with the messenger.
             Phone.Install(dataFolder);
             MopupService.Instance = new PopupNavigation();
+            WeakReferenceMessenger.Default.Reset();
             var launch = Task.Run(() => Phone.Launch<TApplication, TActivity>());
             while (!launch.IsCompleted && !screen.Asking)
                 Thread.Sleep(5);
@@ -94,8 +97,10 @@ public sealed class Screen : IDisposable
     /// <summary>The current page as text; while a dialog waits, what it printed.</summary>
     public string Render() => (_lines.Waiting ? null : OnUi(RenderNow)) ?? Printed + "(answer:)" + Environment.NewLine;
 
+    /// <summary>Ends the app as its process ends on the phone: what it registered with the messenger goes too.</summary>
     public void Dispose()
     {
+        WeakReferenceMessenger.Default.Reset();
         _lines.End();
         _work.Dispose();
         Console.SetIn(_oldIn);
