@@ -6,8 +6,9 @@ using Launcher;
 
 var input = Console.In;
 using var screen = Screen.Launch<MainApplication, MainActivity>();
-Console.Write(screen.Render());
 Console.WriteLine("(tap <text> | type <field> <text> | enter <field> | tab <title> | back | quit)");
+if (!screen.Asking)
+    Console.Write(screen.Render());
 while (input.ReadLine() is { } line && line.Trim() != "quit")
 {
     var shown = screen.Send(line);
