@@ -264,8 +264,14 @@ public sealed class Screen : IDisposable
         var own = GestureTap(element);
         if (own != null)
             tap = own;
-        void Add(string text, Action act = null, View field = null) =>
-            into.Add(new Shown(text, act ?? tap, field, row, field == null ? null : FieldName(field)));
+        void Add(string text, Action act = null, View field = null, string name = null) =>
+            into.Add(new Shown(text, act ?? tap, field, row, name));
+        // An input or switch is named by its own text, else by the label just before it, else as NameOf does.
+        string Named(string own)
+        {
+            var before = into.Count > 0 && ReferenceEquals(into[^1].Row, row) && into[^1].Field == null && !into[^1].Text.StartsWith('[') ? into[^1].Text : null;
+            return FirstText(own, before, NameOf(element));
+        }
 
         switch (element)
         {
@@ -284,26 +290,31 @@ public sealed class Screen : IDisposable
                 return;
             case SearchBar or Entry or Editor:
                 var input = (InputView)element;
-                Add($"[{FirstText(input.Placeholder, NameOf(input))}: {input.Text}]", null, input);
+                var inputName = Named(input.Placeholder);
+                Add($"[{inputName}: {input.Text}]", null, input, inputName);
                 return;
             case Picker picker:
-                Add($"[{FirstText(picker.Title, NameOf(picker))}: {Display(picker, picker.SelectedItem)}]", null, picker);
+                var pickerName = Named(picker.Title);
+                Add($"[{pickerName}: {Display(picker, picker.SelectedItem)}]", null, picker, pickerName);
                 return;
             case DatePicker date:
-                Add($"[{NameOf(date)}: {date.Date?.ToString("d", CultureInfo.CurrentCulture)}]", null, date);
+                var dateName = Named(null);
+                Add($"[{dateName}: {date.Date?.ToString("d", CultureInfo.CurrentCulture)}]", null, date, dateName);
                 return;
             case TimePicker time:
-                Add($"[{NameOf(time)}: {time.Time}]", null, time);
+                var timeName = Named(null);
+                Add($"[{timeName}: {time.Time?.ToString(@"hh\:mm", CultureInfo.InvariantCulture)}]", null, time, timeName);
                 return;
             case Stepper or Slider:
                 var value = element is Stepper stepper ? stepper.Value : ((Slider)element).Value;
-                Add($"[{NameOf(element)}: {value.ToString(CultureInfo.InvariantCulture)}]", null, (View)element);
+                var valueName = Named(null);
+                Add($"[{valueName}: {value.ToString(CultureInfo.InvariantCulture)}]", null, (View)element, valueName);
                 return;
             case CheckBox check:
-                Add($"[{(check.IsChecked ? "x" : " ")}] {NameOf(check)}", () => check.IsChecked = !check.IsChecked);
+                Add($"[{(check.IsChecked ? "x" : " ")}] {Named(null)}", () => check.IsChecked = !check.IsChecked);
                 return;
             case Switch toggle:
-                Add($"[{(toggle.IsToggled ? "on" : "off")}] {NameOf(toggle)}", () => toggle.IsToggled = !toggle.IsToggled);
+                Add($"[{(toggle.IsToggled ? "on" : "off")}] {Named(null)}", () => toggle.IsToggled = !toggle.IsToggled);
                 return;
             case RadioButton radio when radio.Content is string radioText:
                 Add($"({(radio.IsChecked ? "o" : " ")}) {radioText}", () => radio.IsChecked = true);
@@ -624,13 +635,6 @@ public sealed class Screen : IDisposable
                     return field.Name;
         return element.GetType().Name;
     }
-
-    private static string FieldName(View field) => field switch
-    {
-        InputView input when !string.IsNullOrEmpty(input.Placeholder) => input.Placeholder,
-        Picker picker when !string.IsNullOrEmpty(picker.Title) => picker.Title,
-        _ => NameOf(field),
-    };
 
     private static string Display(Picker picker, object item) =>
         item == null ? "" : picker.ItemDisplayBinding == null ? item.ToString() : picker.ItemsSource == null ? item.ToString() : ItemText(picker, item);
