@@ -68,7 +68,8 @@ namespace Dradavex.MyBoardGameCollection.Controls
         public IEnumerable<string> ValueArray
         {
             get => (IEnumerable<string>)GetValue(ValueArrayProperty);
-            set => SetValue(ValueArrayProperty, value);
+            // The changed-callback sets the value it already holds; setting it again from code would drop the binding.
+            set { if (!Equals(GetValue(ValueArrayProperty), value)) SetValue(ValueArrayProperty, value); }
         }
         #endregion
 
@@ -94,7 +95,8 @@ namespace Dradavex.MyBoardGameCollection.Controls
         public string ValueText
         {
             get => (string)GetValue(ValueTextProperty);
-            set => SetValue(ValueTextProperty, value);
+            // The changed-callback sets the value it already holds; setting it again from code would drop the binding.
+            set { if (!Equals(GetValue(ValueTextProperty), value)) SetValue(ValueTextProperty, value); }
         }
 
         public string InfoText

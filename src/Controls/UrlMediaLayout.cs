@@ -49,7 +49,10 @@ public class UrlMediaLayout : Microsoft.Maui.Controls.Compatibility.FlexLayout, 
         get => (IEnumerable<MediaForDetail>)GetValue(MediaArrayProperty);
         set
         {
-            SetValue(MediaArrayProperty, value);
+            // From the property-changed callback the value is already set; setting it again from
+            // code would drop the page's binding, and later games' media would not show.
+            if (!ReferenceEquals(GetValue(MediaArrayProperty), value))
+                SetValue(MediaArrayProperty, value);
             if (value is ObservableCollection<MediaForDetail> valueAsObservableCollection)
                 valueAsObservableCollection.CollectionChanged += Items_CollectionChanged;
             LoadMedia(value);

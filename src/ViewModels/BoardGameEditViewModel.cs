@@ -286,9 +286,9 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 
             this.ShouldSave = true;
 
-            // If neither this navigation nor the stored NavigationParameters carry any entries,
-            // the screen keeps its current state and nothing is loaded.
-            if ((parameters == null || parameters.Count == 0) && (NavigationParameters == null || NavigationParameters.Count == 0))
+            // A popup closed without a result comes back with an empty set, and a navigation
+            // without any entries (here or stored): the screen keeps its current state.
+            if (parameters?.Count == 0 || (parameters == null && (NavigationParameters == null || NavigationParameters.Count == 0)))
                 return;
 
             // Results returned from the barcode scanner or the multi-select popups are checked
