@@ -481,7 +481,9 @@ public sealed class Screen : IDisposable
 
     private (string, Action) FindTap(string text)
     {
-        var shown = Match(Reachable(), text, s => s.Text);
+        // A finger goes for what reacts: a heading with the same text as its button is passed over.
+        var reachable = Reachable();
+        var shown = Match(reachable.Where(s => s.Tap != null).ToList(), text, s => s.Text) ?? Match(reachable, text, s => s.Text);
         if (shown == null)
             return ($"(no \"{text}\" to tap)", null);
         return shown.Tap == null ? ($"(\"{text}\" does nothing when tapped)", null) : (null, shown.Tap);
