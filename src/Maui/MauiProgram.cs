@@ -172,6 +172,7 @@ namespace Dradavex.MyBoardGameCollection.Maui
             RegisterRoute<ToolDicePage>();
             RegisterRoute<SearchFilterPopupPage>();
             RegisterRoute<BarcodeScanPopupPage>();
+            RegisterRoute<BarcodePopupPage>();
             RegisterRoute<PurchasePopupPage>();
             RegisterRoute<ConsentPopupPage>();
             RegisterRoute<ImagePopupPage>();
