@@ -61,7 +61,7 @@ public class ViewsTests
     public void EachSearchTabShowsItsOwnList()
     {
         using var screen = Launch();
-        foreach (var (tab, list) in new[] { ("Popular games", "Popular"), ("Best", "Best"), ("MostPlayed", "TopPlayed"), ("Search", "Search") })
+        foreach (var (tab, list) in new[] { ("Popular games", "Popular"), ("Best ranked", "Best"), ("Most played", "TopPlayed"), ("Search", "Search") })
         {
             screen.Send("tap " + tab);
             var vm = OnPage(p => (BoardGameSearchViewModel)p.BindingContext);
