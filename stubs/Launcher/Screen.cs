@@ -62,6 +62,8 @@ public sealed class Screen : IDisposable
         {
             // A start on the phone is a fresh process: no popups, nothing registered with the messenger.
             Phone.Install(dataFolder);
+            // The phone's permission dialog, answered "Allow".
+            Dradavex.MyBoardGameCollection.ViewModels.Base.ViewModelBase.PermissionCheck = _ => Task.FromResult(PermissionStatus.Granted);
             MopupService.Instance = new PopupNavigation();
             WeakReferenceMessenger.Default.Reset();
             var launch = Task.Run(() => Phone.Launch<TApplication, TActivity>());

@@ -155,10 +155,15 @@ public abstract class
     }
 
 
+    /// <summary>
+    /// Where the permission state is asked; a host without the platform's permission service sets it.
+    /// </summary>
+    public static Func<Permissions.BasePermission, Task<PermissionStatus>> PermissionCheck = permission => permission.CheckStatusAsync();
+
     protected async Task<bool> CheckPermissionAsync<TPermission>()
         where TPermission : Permissions.BasePermission, new()
     {
-        var permissions = await Permissions.CheckStatusAsync<TPermission>();
+        var permissions = await PermissionCheck(new TPermission());
 
         if (permissions == PermissionStatus.Granted)
         {
