@@ -103,7 +103,9 @@ internal static class ConsoleDialogs
     {
         Show(args.Title, args.Message);
         Console.WriteLine($"  [{(string.IsNullOrEmpty(args.InitialValue) ? args.Placeholder : args.InitialValue)}] ({args.Accept}: type the text; {args.Cancel}: end of input)");
-        return Task.FromResult(Console.In.ReadLine());
+        // As on the phone the prompt waits beside the UI thread: what the app does meanwhile (a picker that
+        // asked for a new entry finishing its selection) is not held up under the waiting dialog.
+        return Task.Run(() => Console.In.ReadLine());
     }
 
     private static void Show(string title, string message) =>
