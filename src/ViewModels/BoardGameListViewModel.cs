@@ -313,11 +313,12 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
 			// await finishes once the inner task has started, not when the export completes.
 			await Task.Factory.StartNew(async () =>
 			{
-				var filePath = await CsvHelper.StartExportForBoardGameList(Items, filename, null);
+				// The helper returns null when the file is written and shared, else the error text.
+				var error = await CsvHelper.StartExportForBoardGameList(Items, filename, null);
 
-                if (string.IsNullOrEmpty(filePath) == false)
+                if (string.IsNullOrEmpty(error) == false)
                 {
-					ShowToast(filePath, ToastType.Success);
+					ShowError(error);
                 }
             }, TaskCreationOptions.LongRunning);
 		}
