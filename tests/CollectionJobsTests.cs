@@ -98,4 +98,77 @@ public class CollectionJobsTests
         Assert.DoesNotContain("Azul", filtered);
         Assert.Contains("- Azul", screen.Send("tap ClearFilter"));
     }
+
+    [Fact]
+    public void RandomPicksAGameAndSortAndLetterJumpAskForPremium()
+    {
+        using var screen = OpenMyGames();
+        // L8 on an empty list is ignored.
+        Assert.Contains("== Owned ==", screen.Send("tap RANDOM"));
+        AddGame(screen, "Catan");
+
+        // L6 and L7 for an unpaid user: the purchase popup, nothing spent.
+        screen.Send("tap OpenSort");
+        Assert.Contains("[dialog] Sort by", screen.Printed);
+        Assert.Contains("-- popup PurchasePopupPage --", screen.Send("Name ↑"));
+        screen.Send("back");
+        Assert.Contains("-- popup PurchasePopupPage --", screen.Send("tap C"));
+        screen.Send("back");
+        Assert.Equal(0, Maui.App.RewardTracker.AdFreeTotalMinutesRemaining);
+
+        Assert.Contains("== Catan (0) ==", screen.Send("tap RANDOM"));
+    }
+
+    [Fact]
+    public void ExportWritesTheListToCsvAndSharesItOrShowsTheError()
+    {
+        using var screen = OpenMyGames();
+        AddGame(screen, "Catan", "type Year 1995");
+
+        screen.Send("tap EXPORT");
+        Assert.True(screen.Asking);
+        screen.Send("my-games.csv");
+        Assert.True(SpinWait.SpinUntil(() => screen.Printed.Contains("[share] Export: "), 5000), screen.Printed);
+        Assert.StartsWith("Catan,1995,", File.ReadAllText(Path.Combine(Phone.DataFolder, "external", "CSV", "my-games.csv")));
+
+        // A name in a folder that doesn't exist fails: its error shows as an error, not as a success.
+        screen.Send("tap EXPORT");
+        screen.Send("missing/my-games.csv");
+        Assert.True(SpinWait.SpinUntil(() => screen.Printed.Contains("[toast] Error: Export Failed"), 5000), screen.Printed);
+        Assert.DoesNotContain("[share]", screen.Printed);
+    }
+
+    [Fact]
+    public void DetailShowsMyGameMarksItFavouriteShowsBarcodeSharesAndDeletesIt()
+    {
+        using var screen = OpenMyGames();
+        AddGame(screen, "Catan", "type Year 1995", "type Players min 3", "type Players max 4", "type Barcode 4002051693");
+
+        // L10 + D1.
+        var detail = screen.Send("tap Catan");
+        Assert.Contains("== Catan (1995) ==", detail);
+        Assert.Contains("Players 3-4", detail);
+        Assert.Contains("toolbar: [DELETE]", detail);
+
+        // D6: the list shows the favourite.
+        screen.Send("tap ToggleFavorite");
+        Assert.Contains("[IsFavorite]", screen.Send("back"));
+        screen.Send("tap Catan");
+
+        // D9 and D10.
+        Assert.Contains("-- popup BarcodePopupPage --\n  4002051693", screen.Send("tap Barcode").ReplaceLineEndings("\n"));
+        screen.Send("back");
+        screen.Send("tap Share");
+        Assert.Contains("[share] Catan: Catan Checkout Catan https://boardgamegeek.com/geeksearch.php?action=search&objecttype=boardgame&q=Catan", screen.Printed);
+
+        // D8: confirmed, the game goes and its links and media with it.
+        foreach (var line in new[] { "tap Edit", "tap Tags", "tap NEW", "Strategy", "tap Strategy", "tap Select", "tap + Urls", "type NAME Rules", "type URL http://127.0.0.1/rules", "tap Save", "back" })
+            screen.Send(line);
+        Assert.Equal(2, Count("_bg_BoardGameLink") + Count("_bg_Media"));
+        Assert.Contains("-- popup ConfirmPopupPage --", screen.Send("tap DELETE"));
+        var list = screen.Send("tap Yes");
+        Assert.Contains("== Owned ==", list);
+        Assert.DoesNotContain("Catan", list);
+        Assert.Equal(0, Count("_bg_BoardGame") + Count("_bg_BoardGameLink") + Count("_bg_Media"));
+    }
 }
