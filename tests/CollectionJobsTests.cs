@@ -171,4 +171,118 @@ public class CollectionJobsTests
         Assert.DoesNotContain("Catan", list);
         Assert.Equal(0, Count("_bg_BoardGame") + Count("_bg_BoardGameLink") + Count("_bg_Media"));
     }
+
+    [Fact]
+    public void EditSavesOnLeavingAndAddsMediaThatTheDetailShows()
+    {
+        using var screen = OpenMyGames();
+        AddGame(screen, "Catan");
+        screen.Send("tap Catan");
+        Assert.Contains("== Edit Catan ==", screen.Send("tap Edit"));
+
+        // E7: a media item without a name is refused.
+        screen.Send("tap + Images");
+        screen.Send("tap Save");
+        Assert.Contains("[toast] Name is required.", screen.Printed);
+        Assert.Equal(0, Count("_bg_Media"));
+        foreach (var line in new[] { "tap + Images", "type NAME Box", "type URL http://127.0.0.1/box.jpg", "tap Save",
+                     "tap + Urls", "type NAME Rules", "type URL http://127.0.0.1/rules", "tap Save" })
+            screen.Send(line);
+        Assert.Contains("- Rules", screen.Send("tap Urls"));
+        screen.Send("back");
+
+        // E2 + D7: leaving the form saves it, and the detail shows the change.
+        screen.Send("type Year 1995");
+        var detail = screen.Send("back");
+        Assert.Contains("== Catan (1995) ==", detail);
+        Assert.Contains("Year 1995", detail);
+
+        // D18: the link opens in the browser.
+        screen.Send("tap Rules");
+        Assert.Contains("[browser] http://127.0.0.1/rules", screen.Printed);
+
+        // D2: the main image first, then the game's own; "use as main image" makes it the cover.
+        Assert.Contains("-- popup ImagePopupPage --\n  Catan", screen.Send("tap (row)").ReplaceLineEndings("\n"));
+        screen.Send("back");
+        screen.Send("tap >");
+        Assert.Contains("-- popup ImagePopupPage --\n  Box", screen.Send("tap (row)").ReplaceLineEndings("\n"));
+        Assert.DoesNotContain("-- popup", screen.Send("tap Use as main image"));
+        Assert.Contains("[Image URL: http://127.0.0.1/box.jpg]", screen.Send("tap Edit"));
+    }
+
+    [Fact]
+    public void DetailLogsAPlayAndLendsTheGameAndTheEditClearsTheLoan()
+    {
+        using var screen = OpenMyGames();
+        AddGame(screen, "Catan");
+        screen.Send("tap Catan");
+
+        // D16.
+        Assert.Contains("[game: catan]", screen.Send("tap Play sessions").ToLowerInvariant());
+        screen.Send("back");
+
+        // D17: without a borrower nothing is saved; a new person can be made.
+        Assert.Contains("-- popup LoanPopupPage --", screen.Send("tap Loaned by"));
+        screen.Send("tap Save");
+        Assert.Contains("[Loaned by: ]", screen.Send("tap Edit"));
+        screen.Send("back");
+        screen.Send("tap Loaned by");
+        screen.Send("type Loaned by - NEW -");
+        Assert.True(screen.Asking);
+        screen.Send("Anna");
+        Assert.DoesNotContain("-- popup", screen.Send("tap Save"));
+        screen.Send("back");
+        Assert.Contains("Loaned by Anna", screen.Send("tap Catan"));
+
+        // L4 only loaned, then E3 clears the loan.
+        screen.Send("back");
+        screen.Send("tap OpenFilter");
+        screen.Send("tap Only loaned");
+        Assert.Contains("- Catan", screen.Send("tap Ok"));
+        screen.Send("tap Catan");
+        Assert.Contains("[Loaned by: Anna]", screen.Send("tap Edit"));
+        Assert.Contains("[Loaned by: ]", screen.Send("tap ClearLoanedBy"));
+        Assert.DoesNotContain("Loaned by Anna", screen.Send("back"));
+    }
+
+    [Fact]
+    public void EditLinksTagsAndMechanicsSetsTheCoverByUrlAndScansTheBarcode()
+    {
+        using var screen = OpenMyGames();
+        AddGame(screen, "Catan");
+        screen.Send("tap Catan");
+        screen.Send("tap Edit");
+
+        // E4: a new tag is made in the picker.
+        screen.Send("tap Tags");
+        screen.Send("tap NEW");
+        Assert.Contains("- [Glyph] | Strategy", screen.Send("Strategy"));
+        screen.Send("tap Strategy");
+        screen.Send("tap Select");
+        screen.Send("tap Mechanics");
+        screen.Send("tap Cooperative Game");
+        Assert.Contains("Cooperative Game", screen.Send("tap Select"));
+
+        // E5: a blank URL is refused; the image search is premium.
+        screen.Send("tap SelectImage");
+        screen.Send("tap Url");
+        Assert.Contains("[Image URL: ]", screen.Send("tap Save"));
+        screen.Send("tap SelectImage");
+        screen.Send("tap Url");
+        screen.Send("type Entry http://127.0.0.1/cover.jpg");
+        Assert.Contains("[Image URL: http://127.0.0.1/cover.jpg]", screen.Send("tap Save"));
+        screen.Send("tap SelectImage");
+        Assert.Contains("-- popup PurchasePopupPage --", screen.Send("tap Search"));
+        screen.Send("back");
+
+        // E6: the scanner stand-in reads the typed code.
+        Assert.Contains("-- popup BarcodeScanPopupPage --", screen.Send("tap Barcode"));
+        screen.Send("type Barcode 4002051693");
+        Assert.Contains("[Barcode: 4002051693]", screen.Send("tap Ok"));
+
+        var detail = screen.Send("back");
+        Assert.Contains("Tags Strategy", detail);
+        Assert.Contains("Mechanics Cooperative Game", detail);
+        Assert.Contains("Barcode 4002051693", detail);
+    }
 }
