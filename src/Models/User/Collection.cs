@@ -26,8 +26,8 @@ public class Collection : UserEntity
         }
         set
         {
-            // Setting null goes through the GetHexString extension.
-            ColorAsHex = value.GetHexString();
+            // Setting null clears the colour.
+            ColorAsHex = value?.GetHexString();
         }
     }
 
