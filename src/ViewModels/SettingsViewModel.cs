@@ -233,9 +233,9 @@ public class SettingsViewModel : ViewModelBase
     }
     
     /// <summary>
-    /// Offers every UI language. Picking one applies it at once: the property is set, resources are
-    /// reloaded, and settings are saved before App.LoadMainPage rebuilds the UI. Because of this
-    /// order, the new language code is already stored when the rebuilt pages read it.
+    /// Offers every UI language. Picking one applies it at once: the property is set, settings are
+    /// saved, and resources are reloaded before App.LoadMainPage rebuilds the UI. Because of this
+    /// order, the new language code is already stored when the resources and rebuilt pages read it.
     /// </summary>
     private void SelectLanguage()
     {
@@ -246,8 +246,8 @@ public class SettingsViewModel : ViewModelBase
             actions.Options.AddOption(language.Text, () =>
             {
                 DefaultLanguage = language;
-                Helper.LoadResourceLanguage();
                 SaveSettings();
+                Helper.LoadResourceLanguage();
 
                 App.LoadMainPage();
             });
