@@ -4,6 +4,8 @@
 // phone (with its named font sizes); what would open in another app is printed; a file is picked by typing
 // its path.
 using System.Globalization;
+using System.Reflection;
+using System.Reflection.Emit;
 using System.Text.Json;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.ApplicationModel.Communication;
@@ -28,6 +30,8 @@ internal static class Essentials
         Phone.Hook(typeof(Share), "SetDefault", openers);
         Phone.Hook(typeof(Email), "SetDefault", openers);
         Phone.Hook(typeof(FilePicker), "SetDefault", new ConsoleFilePicker());
+        // Permissions have no hook: the app's permission check reads this switch (the phone grants them).
+        AppContext.SetSwitch("Phone.GrantsPermissions", true);
         Microsoft.Maui.Controls.DependencyService.Register<Microsoft.Maui.Controls.Internals.IFontNamedSizeService, NamedFontSizes>();
     }
 }
@@ -195,12 +199,53 @@ internal sealed class ConsoleFilePicker : IFilePicker
     {
         Console.WriteLine($"[file picker] {options?.PickerTitle ?? "path of the file"} (empty = cancel):");
         var path = Console.In.ReadLine()?.Trim();
-        return Task.FromResult(string.IsNullOrEmpty(path) ? null : new FileResult(Path.GetFullPath(path)));
+        return Task.FromResult(string.IsNullOrEmpty(path) ? null : PickedFile.Create(Path.GetFullPath(path)));
     }
 
     public async Task<IEnumerable<FileResult>> PickMultipleAsync(PickOptions options = null)
     {
         var file = await PickAsync(options);
         return file == null ? [] : [file];
+    }
+}
+
+/// <summary>
+/// A picked file that opens for reading, as the phone's picked files do. Essentials for plain net10.0 read no
+/// file (their internal PlatformOpenReadAsync throws), so the phone makes a FileResult type at run time that
+/// overrides it with a read of the file's path; the runtime allows it for an assembly that names
+/// IgnoresAccessChecksTo the Essentials.
+/// </summary>
+internal static class PickedFile
+{
+    private static readonly Lazy<Type> type = new(Make);
+
+    public static FileResult Create(string path) => (FileResult)Activator.CreateInstance(type.Value, path);
+
+    private static Type Make()
+    {
+        var assembly = AssemblyBuilder.DefineDynamicAssembly(new AssemblyName("Phone.PickedFiles"), AssemblyBuilderAccess.Run);
+        var module = assembly.DefineDynamicModule("Phone.PickedFiles");
+        var attribute = module.DefineType("System.Runtime.CompilerServices.IgnoresAccessChecksToAttribute", TypeAttributes.Public, typeof(Attribute));
+        var il = attribute.DefineConstructor(MethodAttributes.Public, CallingConventions.Standard, [typeof(string)]).GetILGenerator();
+        il.Emit(OpCodes.Ldarg_0);
+        il.Emit(OpCodes.Call, typeof(Attribute).GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, Type.EmptyTypes));
+        il.Emit(OpCodes.Ret);
+        assembly.SetCustomAttribute(new CustomAttributeBuilder(attribute.CreateType().GetConstructor([typeof(string)]), [typeof(FileBase).Assembly.GetName().Name]));
+
+        var file = module.DefineType("Phone.PickedFiles.PickedFile", TypeAttributes.Public, typeof(FileResult));
+        il = file.DefineConstructor(MethodAttributes.Public, CallingConventions.Standard, [typeof(string)]).GetILGenerator();
+        il.Emit(OpCodes.Ldarg_0);
+        il.Emit(OpCodes.Ldarg_1);
+        il.Emit(OpCodes.Call, typeof(FileResult).GetConstructor([typeof(string)]));
+        il.Emit(OpCodes.Ret);
+        var open = file.DefineMethod("PlatformOpenReadAsync", MethodAttributes.Assembly | MethodAttributes.Virtual | MethodAttributes.HideBySig, typeof(Task<Stream>), Type.EmptyTypes);
+        il = open.GetILGenerator();
+        il.Emit(OpCodes.Ldarg_0);
+        il.Emit(OpCodes.Call, typeof(FileBase).GetProperty(nameof(FileBase.FullPath)).GetGetMethod());
+        il.Emit(OpCodes.Call, typeof(File).GetMethod(nameof(File.OpenRead), [typeof(string)]));
+        il.Emit(OpCodes.Call, typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(typeof(Stream)));
+        il.Emit(OpCodes.Ret);
+        file.DefineMethodOverride(open, typeof(FileBase).GetMethod("PlatformOpenReadAsync", BindingFlags.NonPublic | BindingFlags.Instance));
+        return file.CreateType();
     }
 }

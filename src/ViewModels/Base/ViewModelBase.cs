@@ -158,6 +158,10 @@ public abstract class
     protected async Task<bool> CheckPermissionAsync<TPermission>()
         where TPermission : Permissions.BasePermission, new()
     {
+        // A host without the platform's permission dialogs (the phone stand-in) grants them through this switch.
+        if (AppContext.TryGetSwitch("Phone.GrantsPermissions", out var granted) && granted)
+            return true;
+
         var permissions = await Permissions.CheckStatusAsync<TPermission>();
 
         if (permissions == PermissionStatus.Granted)
