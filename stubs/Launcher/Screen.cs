@@ -578,7 +578,9 @@ public sealed class Screen : IDisposable
         text = text.Trim();
         if (text.Length == 0)
             return null;
-        return all.FirstOrDefault(s => string.Equals(Bare(textOf(s)), text, StringComparison.OrdinalIgnoreCase))
+        // The text as shown (its case too) first: "UPGRADE" names the button, not the label "Upgrade" above it.
+        return all.FirstOrDefault(s => Bare(textOf(s)) == text)
+            ?? all.FirstOrDefault(s => string.Equals(Bare(textOf(s)), text, StringComparison.OrdinalIgnoreCase))
             ?? all.FirstOrDefault(s => Bare(textOf(s))?.StartsWith(text, StringComparison.OrdinalIgnoreCase) == true)
             ?? all.FirstOrDefault(s => Bare(textOf(s))?.Contains(text, StringComparison.OrdinalIgnoreCase) == true);
     }
