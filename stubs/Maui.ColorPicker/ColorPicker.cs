@@ -15,7 +15,8 @@ public class ColorPicker : ContentView
         BindableProperty.Create(nameof(PickedColor), typeof(Color), typeof(ColorPicker), Colors.Black, BindingMode.TwoWay,
             propertyChanged: (b, o, n) => ((ColorPicker)b).OnPicked((Color)o, (Color)n));
 
-    private readonly Entry _hex = new() { Placeholder = "#RRGGBB" };
+    // No placeholder: the screen names the entry by the label before the picker, as a user reads it.
+    private readonly Entry _hex = new();
 
     public ColorPicker()
     {
