@@ -11,7 +11,7 @@ namespace Dradavex.MyBoardGameCollection.Tests;
 [Collection("phone")]
 public class StartTests
 {
-    private static Screen Launch()
+    internal static Screen Launch()
     {
         _ = TestServer.Instance;
         var screen = Screen.Launch<MainApplication, MainActivity>(Path.Combine(Path.GetTempPath(), "start-tests", Guid.NewGuid().ToString("N")));

@@ -490,8 +490,9 @@ public sealed class Screen : IDisposable
     private (string, Action) FindType(string rest)
     {
         var fields = Reachable().Where(s => s.Field != null).ToList();
+        // The field's name alone (no text) clears it.
         var words = rest.Split(' ');
-        for (var n = words.Length - 1; n >= 1; n--)
+        for (var n = words.Length; n >= 1; n--)
         {
             var shown = Match(fields, string.Join(' ', words[..n]), s => s.Name);
             if (shown != null)
