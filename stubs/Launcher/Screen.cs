@@ -278,7 +278,7 @@ public sealed class Screen : IDisposable
             case Label label:
                 var labelText = Readable(label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text);
                 if (labelText.Length > 0)
-                    Add(labelText);
+                    Add(labelText, tap == null ? IconBefore(label) : null);
                 else if (own != null)
                     Add($"[{NameOf(label)}]");
                 return;
@@ -481,7 +481,9 @@ public sealed class Screen : IDisposable
 
     private (string, Action) FindTap(string text)
     {
-        var shown = Match(Reachable(), text, s => s.Text);
+        // Where a text shows on several things, a finger aims at the one that does something.
+        var reachable = Reachable();
+        var shown = Match(reachable.Where(s => s.Tap != null).ToList(), text, s => s.Text) ?? Match(reachable, text, s => s.Text);
         if (shown == null)
             return ($"(no \"{text}\" to tap)", null);
         return shown.Tap == null ? ($"(\"{text}\" does nothing when tapped)", null) : (null, shown.Tap);
@@ -609,6 +611,10 @@ public sealed class Screen : IDisposable
             }
         };
     }
+
+    // A label just after an icon that shows no text, in one layout, is that icon's caption: a finger on it taps the icon.
+    private static Action IconBefore(Label label) =>
+        label.Parent is Layout layout && layout.IndexOf(label) is > 0 and var i && layout[i - 1] is Image icon ? GestureTap(icon) : null;
 
     private static readonly MethodInfo SendTapped = typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.NonPublic);
 
