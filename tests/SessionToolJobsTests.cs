@@ -147,6 +147,11 @@ public class SessionToolJobsTests
             Assert.Contains("[Player / Resource: Ann]", kept);
             Assert.Contains("\n  12\n", kept);
             Assert.Equal(2, Regex.Matches(kept, @"\[Player / Resource: ").Count);
+
+            // The first tracker's remove (its top corner) takes it away; the other stays.
+            var left = screen.Send("tap Glyph");
+            Assert.Single(Regex.Matches(left, @"\[Player / Resource: "));
+            Assert.DoesNotContain("Ann", left);
         }
     }
 }
