@@ -45,6 +45,7 @@ public class SessionToolJobsTests
         Assert.Contains("== Play sessions (1) ==", list);
         Assert.Contains($"- {DateTime.Now.ToLongDateString()} |", list);
         Assert.Contains("- Catan |", list);
+        Assert.Contains("| 30 min | Ann | Home", list);
         screen.Send("tap Add");
         screen.Send("type GAME Azul");
         Assert.Contains("== Play sessions (2) ==", screen.Send("tap Add"));
@@ -81,11 +82,17 @@ public class SessionToolJobsTests
         screen.Send("tab Sessions");
         screen.Send("tap Add");
         screen.Send("type GAME Catan");
+        screen.Send("type LOCATION Home");
+        screen.Send("tap Add player");
+        screen.Send("type PLAYER Ann");
         screen.Send("tap Add");
 
+        // Typed over the picked location and player, the new names are taken.
         Assert.Contains("== Edit Catan ==", screen.Send("tap Catan"));
         screen.Send("type PLAYTIME 45");
-        Assert.Contains("45 min", screen.Send("back"));
+        screen.Send("type LOCATION Office");
+        screen.Send("type PLAYER Bob");
+        Assert.Contains("| 45 min | Bob | Office", screen.Send("back"));
         Assert.Contains("[PLAYTIME (MIN): 45]", screen.Send("tap Catan"));
 
         Assert.Contains("Do you really want to delete Catan?", screen.Send("tap DELETE"));

@@ -287,6 +287,8 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
                         await DataRepository.UpsertAsync<PlaySessionPlayer, PlaySessionPlayerSavedEvent>(sessionPlayerObject);
                     }
                 }
+                // Published again once the players are stored, so the list shows them.
+                PublishEvent<PlaySessionSavedEvent, PlaySession>(savedItemResult.Item);
             }
             TrackEvent("PlaySessionEdit.Save", new Dictionary<string, string>
             {

@@ -8,7 +8,7 @@ namespace Syncfusion.Maui.Inputs.DropDownControls
 {
     /// <summary>
     /// A text entry over a list of items: a typed text equal to an item's display text selects that item
-    /// (any other text clears the selection), and a selected item puts its display text in the entry.
+    /// (any other text clears the selection before it is taken), and a selected item puts its display text in the entry.
     /// </summary>
     public abstract class DropDownListBase : SfDropdownEntry
     {
@@ -58,7 +58,16 @@ namespace Syncfusion.Maui.Inputs.DropDownControls
         {
             if (SelectedItem != null && DisplayText(SelectedItem) == text)
                 return;
-            SelectedItem = ItemsSource?.Cast<object>().FirstOrDefault(i => string.Equals(DisplayText(i), text, StringComparison.OrdinalIgnoreCase));
+            var match = ItemsSource?.Cast<object>().FirstOrDefault(i => string.Equals(DisplayText(i), text, StringComparison.OrdinalIgnoreCase));
+            if (match == null && SelectedItem != null)
+            {
+                // Typing over a picked item: its selection goes first, then the typed text reaches what the text is bound to.
+                SelectedItem = null;
+                Text = null;
+                Text = text;
+                return;
+            }
+            SelectedItem = match;
         }
     }
 }
