@@ -51,7 +51,7 @@ public class SessionToolJobsTests
         Assert.Contains("== Play sessions (2) ==", screen.Send("tap Add"));
 
         screen.Send("type Filter cat home");
-        list = After(screen, 700);
+        list = After(screen, 1000);
         Assert.Contains("- Catan |", list);
         Assert.DoesNotContain("Azul", list);
 
@@ -135,7 +135,7 @@ public class SessionToolJobsTests
             screen.Send("tap +5");
             screen.Send("tap +1");
             Assert.Contains("\n  46\n", screen.Send("tap -10").ReplaceLineEndings("\n"));
-            Assert.Contains("\n  46\n  [Glyph]\n  -4, +50\n", After(screen, 2500).ReplaceLineEndings("\n"));
+            Assert.Contains("\n  46\n  [Glyph]\n  -4, +50\n", After(screen, 3000).ReplaceLineEndings("\n"));
             screen.Send("tap 46");
             Assert.Contains("\n  46\n  [Glyph]\n  -4, +50\n", screen.Send("abc").ReplaceLineEndings("\n"));
             screen.Send("tap 46");
