@@ -30,8 +30,6 @@ internal static class Essentials
         Phone.Hook(typeof(Share), "SetDefault", openers);
         Phone.Hook(typeof(Email), "SetDefault", openers);
         Phone.Hook(typeof(FilePicker), "SetDefault", new ConsoleFilePicker());
-        // Permissions have no hook: the app's permission check reads this switch (the phone grants them).
-        AppContext.SetSwitch("Phone.GrantsPermissions", true);
         Microsoft.Maui.Controls.DependencyService.Register<Microsoft.Maui.Controls.Internals.IFontNamedSizeService, NamedFontSizes>();
     }
 }
