@@ -1,6 +1,7 @@
 // Stands in for the phone itself: its UI thread (the MAUI dispatcher and MainThread), its data folder, and
 // Android's launch of the app. Phone.Install puts the phone's services in place before App is touched.
 using System.Collections.Concurrent;
+using System.Globalization;
 using System.Reflection;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Dispatching;
@@ -34,6 +35,11 @@ public static class Phone
                 (Func<bool>)(() => !UiThread.IsDispatchRequired), (Action<Action>)(a => UiThread.Dispatch(a)));
         }
         Essentials.Install(DataFolder);
+        // The phone's system language, on the UI thread too as at a fresh start; a machine without a locale
+        // (invariant culture) gives the phone's default, English (US).
+        var language = CultureInfo.InstalledUICulture.Name.Length == 0 ? CultureInfo.GetCultureInfo("en-US") : CultureInfo.InstalledUICulture;
+        CultureInfo.DefaultThreadCurrentUICulture = language;
+        UiThread.Invoke(() => CultureInfo.CurrentUICulture = language);
     }
 
     /// <summary>

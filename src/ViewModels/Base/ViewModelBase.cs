@@ -158,7 +158,16 @@ public abstract class
     protected async Task<bool> CheckPermissionAsync<TPermission>()
         where TPermission : Permissions.BasePermission, new()
     {
-        var permissions = await Permissions.CheckStatusAsync<TPermission>();
+        PermissionStatus permissions;
+        try
+        {
+            permissions = await Permissions.CheckStatusAsync<TPermission>();
+        }
+        catch (NotImplementedException)
+        {
+            // The seam for a host without the platform's permissions (the phone stand-in): all granted.
+            return true;
+        }
 
         if (permissions == PermissionStatus.Granted)
         {

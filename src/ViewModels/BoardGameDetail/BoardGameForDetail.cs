@@ -109,6 +109,10 @@ public class BoardGameForDetail : ModelBase
 
         var supportingData = await dataRepository.GetSupportingDataForCloudToBoardGame([], [], detail.Weight);
         detail.ComplexityText = supportingData.Complexity?.Name;
+        // The parent opens by its stored id, so only a base game already in a collection can be opened.
+        var parentCloudId = ParentLink(item)?.Id;
+        if (parentCloudId != null)
+            detail.ParentGameId = (await dataRepository.GetFirstOrDefaultAsync<BoardGame>(where: x => x.CloudId == parentCloudId))?.Id;
 
         var media = new List<MediaForDetail> { new() { Name = detail.Name, Url = item.Image, UrlThumb = item.Thumbnail, Type = MediaTypes.Image } };
         media.AddRange((images ?? []).Select(x => new MediaForDetail { Name = x.caption, Url = x.imageurl_lg, UrlThumb = x.imageurl, Type = MediaTypes.Image }));
