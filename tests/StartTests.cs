@@ -11,10 +11,10 @@ namespace Dradavex.MyBoardGameCollection.Tests;
 [Collection("phone")]
 public class StartTests
 {
-    private static Screen Launch()
+    internal static Screen Launch(string dataFolder = null)
     {
         _ = TestServer.Instance;
-        var screen = Screen.Launch<MainApplication, MainActivity>(Path.Combine(Path.GetTempPath(), "start-tests", Guid.NewGuid().ToString("N")));
+        var screen = Screen.Launch<MainApplication, MainActivity>(dataFolder ?? Path.Combine(Path.GetTempPath(), "start-tests", Guid.NewGuid().ToString("N")));
         // The consent popup opens until it is accepted once in the process.
         if (screen.Render().Contains("-- popup ConsentPopupPage --"))
             screen.Send("tap Yes");
