@@ -155,19 +155,15 @@ public abstract class
     }
 
 
+    /// <summary>
+    /// Where the permission state is asked; a host without the platform's permission service sets it.
+    /// </summary>
+    public static Func<Permissions.BasePermission, Task<PermissionStatus>> PermissionCheck = permission => permission.CheckStatusAsync();
+
     protected async Task<bool> CheckPermissionAsync<TPermission>()
         where TPermission : Permissions.BasePermission, new()
     {
-        PermissionStatus permissions;
-        try
-        {
-            permissions = await Permissions.CheckStatusAsync<TPermission>();
-        }
-        catch (NotImplementedException)
-        {
-            // The seam for a host without the platform's permissions (the phone stand-in): all granted.
-            return true;
-        }
+        var permissions = await PermissionCheck(new TPermission());
 
         if (permissions == PermissionStatus.Granted)
         {
