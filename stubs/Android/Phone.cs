@@ -1,4 +1,4 @@
-// Stands in for the phone itself: its UI thread (the MAUI dispatcher and MainThread), its data folder, and
+// Stands in for the phone itself: its UI thread (the MAUI dispatcher and MainThread), its data folder, its language and
 // Android's launch of the app. Phone.Install puts the phone's services in place before App is touched.
 using System.Collections.Concurrent;
 using System.Globalization;
