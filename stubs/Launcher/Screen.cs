@@ -280,7 +280,7 @@ public sealed class Screen : IDisposable
             case Label label:
                 var labelText = Readable(label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text);
                 if (labelText.Length > 0)
-                    Add(labelText);
+                    Add(labelText, tap == null ? IconBefore(label) : null);
                 else if (own != null)
                     Add($"[{NameOf(label)}]");
                 return;
@@ -483,7 +483,7 @@ public sealed class Screen : IDisposable
 
     private (string, Action) FindTap(string text)
     {
-        // A finger goes for what reacts: a heading with the same text as its button is passed over.
+        // Where a text shows on several things, a finger aims at the one that does something.
         var reachable = Reachable();
         var shown = Match(reachable.Where(s => s.Tap != null).ToList(), text, s => s.Text) ?? Match(reachable, text, s => s.Text);
         if (shown == null)
@@ -494,8 +494,9 @@ public sealed class Screen : IDisposable
     private (string, Action) FindType(string rest)
     {
         var fields = Reachable().Where(s => s.Field != null).ToList();
+        // The field's name alone (no text) clears it.
         var words = rest.Split(' ');
-        for (var n = words.Length - 1; n >= 1; n--)
+        for (var n = words.Length; n >= 1; n--)
         {
             var shown = Match(fields, string.Join(' ', words[..n]), s => s.Name);
             if (shown != null)
@@ -582,7 +583,9 @@ public sealed class Screen : IDisposable
         text = text.Trim();
         if (text.Length == 0)
             return null;
-        return all.FirstOrDefault(s => string.Equals(Bare(textOf(s)), text, StringComparison.OrdinalIgnoreCase))
+        // The text as shown (its case too) first: "UPGRADE" names the button, not the label "Upgrade" above it.
+        return all.FirstOrDefault(s => Bare(textOf(s)) == text)
+            ?? all.FirstOrDefault(s => string.Equals(Bare(textOf(s)), text, StringComparison.OrdinalIgnoreCase))
             ?? all.FirstOrDefault(s => Bare(textOf(s))?.StartsWith(text, StringComparison.OrdinalIgnoreCase) == true)
             ?? all.FirstOrDefault(s => Bare(textOf(s))?.Contains(text, StringComparison.OrdinalIgnoreCase) == true);
     }
@@ -613,6 +616,10 @@ public sealed class Screen : IDisposable
             }
         };
     }
+
+    // A label just after an icon that shows no text, in one layout, is that icon's caption: a finger on it taps the icon.
+    private static Action IconBefore(Label label) =>
+        label.Parent is Layout layout && layout.IndexOf(label) is > 0 and var i && layout[i - 1] is Image icon ? GestureTap(icon) : null;
 
     private static readonly MethodInfo SendTapped = typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.NonPublic);
 
