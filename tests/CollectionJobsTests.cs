@@ -234,7 +234,7 @@ public class CollectionJobsTests
         screen.Send("back");
         Assert.Contains("Loaned by Anna", screen.Send("tap Catan"));
 
-        // L4 only loaned, then E3 clears the loan.
+        // L4 only loaned; E3 clears the loan and sets it again.
         screen.Send("back");
         screen.Send("tap OpenFilter");
         screen.Send("tap Only loaned");
@@ -243,6 +243,9 @@ public class CollectionJobsTests
         Assert.Contains("[Loaned by: Anna]", screen.Send("tap Edit"));
         Assert.Contains("[Loaned by: ]", screen.Send("tap ClearLoanedBy"));
         Assert.DoesNotContain("Loaned by Anna", screen.Send("back"));
+        screen.Send("tap Edit");
+        screen.Send("type Loaned by Anna");
+        Assert.Contains("Loaned by Anna", screen.Send("back"));
     }
 
     [Fact]
