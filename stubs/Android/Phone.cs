@@ -78,17 +78,35 @@ public sealed class UiThread : IDispatcher, IDispatcherProvider
     private readonly Thread _thread;
     private int _pending;
     private int _timers;
+    // The app's work carries this from the UI thread wherever it goes on (the execution context flows into the
+    // pool's work items, await continuations, timers and threads it starts); the threads running it are counted.
+    private readonly AsyncLocal<UiThread> _app;
+    [ThreadStatic] private static bool t_app;
+    private int _working;
 
     internal UiThread()
     {
+        _app = new AsyncLocal<UiThread>(e =>
+        {
+            var app = e.CurrentValue != null && Thread.CurrentThread != _thread;
+            if (app != t_app)
+            {
+                t_app = app;
+                Interlocked.Add(ref _working, app ? 1 : -1);
+            }
+        });
         _thread = new Thread(Run) { IsBackground = true, Name = "UI thread" };
         _thread.Start();
     }
 
     public bool IsDispatchRequired => Thread.CurrentThread != _thread;
 
-    /// <summary>True when no work is queued, delayed or running and no timer runs.</summary>
-    public bool IsIdle => Volatile.Read(ref _pending) == 0 && Volatile.Read(ref _timers) == 0;
+    /// <summary>
+    /// True when no work is queued, delayed or running and no timer runs, here or on other threads for the app
+    /// (nor waits in the thread pool's queue to start).
+    /// </summary>
+    public bool IsIdle => Volatile.Read(ref _pending) == 0 && Volatile.Read(ref _timers) == 0 && Volatile.Read(ref _working) == 0
+        && ThreadPool.PendingWorkItemCount == 0;
 
     public bool Dispatch(Action action)
     {
@@ -144,6 +162,7 @@ public sealed class UiThread : IDispatcher, IDispatcherProvider
     private void Run()
     {
         SynchronizationContext.SetSynchronizationContext(new Context(this));
+        _app.Value = this;
         foreach (var action in _queue.GetConsumingEnumerable())
         {
             try { action(); }
