@@ -128,13 +128,13 @@ public class CollectionJobsTests
         screen.Send("tap EXPORT");
         Assert.True(screen.Asking);
         screen.Send("my-games.csv");
-        Assert.True(SpinWait.SpinUntil(() => screen.Printed.Contains("[share] Export: "), 5000), screen.Printed);
+        Assert.Contains("[share] Export: ", StartTests.WaitFor(screen, "[share] Export: "));
         Assert.StartsWith("Catan,1995,", File.ReadAllText(Path.Combine(Phone.DataFolder, "external", "CSV", "my-games.csv")));
 
         // A name in a folder that doesn't exist fails: its error shows as an error, not as a success.
         screen.Send("tap EXPORT");
         screen.Send("missing/my-games.csv");
-        Assert.True(SpinWait.SpinUntil(() => screen.Printed.Contains("[toast] Error: Export Failed"), 5000), screen.Printed);
+        Assert.Contains("[toast] Error: Export Failed", StartTests.WaitFor(screen, "[toast] Error: Export Failed"));
         Assert.DoesNotContain("[share]", screen.Printed);
     }
 

@@ -36,15 +36,7 @@ public class MoreJobsTests
         screen.Send("tap Restore your data");
         Assert.True(screen.Asking);
         screen.Send(path);
-        return WaitFor(screen, "[toast] Restore");
-    }
-
-    /// <summary>Work the app does off the UI thread ends later than the screen's wait: this waits for its print.</summary>
-    private static string WaitFor(Screen screen, string text)
-    {
-        for (var i = 0; i < 200 && !screen.Printed.Contains(text); i++)
-            Thread.Sleep(50);
-        return screen.Printed;
+        return StartTests.WaitFor(screen, "[toast] Restore");
     }
 
     [Fact]
@@ -205,7 +197,7 @@ public class MoreJobsTests
         screen.Send("tap Save all your data");
         Assert.True(screen.Asking);
         screen.Send("mine");
-        var backup = Regex.Match(WaitFor(screen, "[share]"), @"\[share\] Backup: (\S+)").Groups[1].Value;
+        var backup = Regex.Match(StartTests.WaitFor(screen, "[share]"), @"\[share\] Backup: (\S+)").Groups[1].Value;
         Assert.EndsWith("mine.cmbgc", backup);
 
         screen.Send("back");
@@ -252,7 +244,7 @@ public class MoreJobsTests
     {
         // A fresh process reads the consent from the (new) data folder.
         App.ConsentGiven = false;
-        using var screen = Screen.Launch<MainApplication, MainActivity>(Path.Combine(Path.GetTempPath(), "more-jobs-tests", Guid.NewGuid().ToString("N")));
+        using var screen = Screen.Launch<MainApplication, MainActivity>(StartTests.NewDataFolder());
 
         Assert.Contains("-- popup ConsentPopupPage --", screen.Render());
         screen.Send("tap More info");

@@ -228,7 +228,7 @@ public class SearchJobsTests
     [InlineData(20, false)]
     public void TheTwentiethLaunchAsksForARating(int launchesBefore, bool asked)
     {
-        var folder = Path.Combine(Path.GetTempPath(), "search-tests", Guid.NewGuid().ToString("N"));
+        var folder = StartTests.NewDataFolder();
         using (StartTests.Launch(folder))
             AppSettings.LaunchCount = launchesBefore;
 

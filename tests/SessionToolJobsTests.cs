@@ -126,7 +126,7 @@ public class SessionToolJobsTests
     [Fact]
     public void TrackersAreNamedChangedKeptAndRemovedAndAThirdIsPremium()
     {
-        var data = Path.Combine(Path.GetTempPath(), "session-tool-tests", Guid.NewGuid().ToString("N"));
+        var data = StartTests.NewDataFolder();
         using (var screen = StartTests.Launch(data))
         {
             screen.Send("tab Tools");

@@ -14,11 +14,22 @@ public class StartTests
     internal static Screen Launch(string dataFolder = null)
     {
         _ = TestServer.Instance;
-        var screen = Screen.Launch<MainApplication, MainActivity>(dataFolder ?? Path.Combine(Path.GetTempPath(), "start-tests", Guid.NewGuid().ToString("N")));
+        var screen = Screen.Launch<MainApplication, MainActivity>(dataFolder ?? NewDataFolder());
         // The consent popup opens until it is accepted once in the process.
         if (screen.Render().Contains("-- popup ConsentPopupPage --"))
             screen.Send("tap Yes");
         return screen;
+    }
+
+    /// <summary>A data folder of its own, for a start on a fresh phone (or a later start on the same one).</summary>
+    internal static string NewDataFolder() => Path.Combine(Path.GetTempPath(), "start-tests", Guid.NewGuid().ToString("N"));
+
+    /// <summary>Work the app does off the UI thread ends later than the screen's wait: this waits for its print.</summary>
+    internal static string WaitFor(Screen screen, string text)
+    {
+        for (var i = 0; i < 200 && !screen.Printed.Contains(text); i++)
+            Thread.Sleep(50);
+        return screen.Printed;
     }
 
     [Fact]

@@ -25,7 +25,7 @@ namespace Dradavex.MyBoardGameCollection.Tests;
 /// The view models' own rules with the data layer under them, each test on a fresh data folder; their
 /// async work runs on the phone's UI thread.
 /// </summary>
-[Collection("Phone")]
+[Collection("phone")]
 public class ViewModelTests : IDisposable
 {
     private readonly DataRepository _repo;

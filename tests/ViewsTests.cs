@@ -1,7 +1,6 @@
 using System.Globalization;
 using Android.StandIn;
 using Dradavex.MyBoardGameCollection.Converters;
-using Dradavex.MyBoardGameCollection.Maui;
 using Dradavex.MyBoardGameCollection.Resources.Strings;
 using Dradavex.MyBoardGameCollection.ViewModels;
 using Launcher;
@@ -31,15 +30,6 @@ public class ViewsTests
         Assert.Equal(visible, result);
     }
 
-    private static Screen Launch()
-    {
-        _ = TestServer.Instance;
-        var screen = Screen.Launch<MainApplication, MainActivity>(Path.Combine(Path.GetTempPath(), "views-tests", Guid.NewGuid().ToString("N")));
-        if (screen.Render().Contains("-- popup ConsentPopupPage --"))
-            screen.Send("tap Yes");
-        return screen;
-    }
-
     // The screen settles when the app is quiet; a page that loads over the network may still be loading.
     private static string WaitFor(Screen screen, string text)
     {
@@ -60,7 +50,7 @@ public class ViewsTests
     [Fact]
     public void EachSearchTabShowsItsOwnList()
     {
-        using var screen = Launch();
+        using var screen = StartTests.Launch();
         foreach (var (tab, list) in new[] { ("Popular games", "Popular"), ("Best ranked", "Best"), ("Most played", "TopPlayed"), ("Search", "Search") })
         {
             screen.Send("tap " + tab);
@@ -75,7 +65,7 @@ public class ViewsTests
     [Fact]
     public void DetailOffersAddForACatalogueGameAndEditDeleteForMyGame()
     {
-        using var screen = Launch();
+        using var screen = StartTests.Launch();
         screen.Send("type Search catan");
         screen.Send("enter Search");
         screen.Send("tap Catan");
