@@ -40,10 +40,7 @@ namespace Android.Content.PM
         Density = 0x1000, KeyboardHidden = 0x20, Keyboard = 0x10, Locale = 0x4,
     }
 
-    public class PackageInfo
-    {
-        public string PackageName { get; init; }
-    }
+    public class PackageInfo { }
 
     /// <summary>Knows the packages installed on this phone: the app alone.</summary>
     public class PackageManager
@@ -53,7 +50,7 @@ namespace Android.Content.PM
         internal PackageManager(params string[] installed) => _installed = new HashSet<string>(installed);
 
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) =>
-            _installed.Contains(packageName) ? new PackageInfo { PackageName = packageName } : throw new NameNotFoundException(packageName);
+            _installed.Contains(packageName) ? new PackageInfo() : throw new NameNotFoundException(packageName);
 
         public class NameNotFoundException(string name) : Exception(name) { }
     }
@@ -99,20 +96,11 @@ namespace Android.App
     }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ApplicationAttribute : Attribute
-    {
-        public string Label { get; set; }
-        public string Icon { get; set; }
-        public string Theme { get; set; }
-        public bool AllowBackup { get; set; }
-        public bool UsesCleartextTraffic { get; set; }
-    }
+    public sealed class ApplicationAttribute : Attribute { }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ActivityAttribute : Attribute
     {
-        public string Label { get; set; }
-        public string Icon { get; set; }
         public string Theme { get; set; }
         public bool MainLauncher { get; set; }
         public LaunchMode LaunchMode { get; set; }

@@ -39,11 +39,10 @@ namespace Controls.UserDialogs.Maui
         void Hide();
     }
 
-    public class ActionSheetOption(string text, Action action = null, string icon = null)
+    public class ActionSheetOption(string text, Action action = null)
     {
         public string Text { get; set; } = text;
         public Action Action { get; set; } = action;
-        public string ItemIcon { get; set; } = icon;
     }
 
     public class ActionSheetConfig

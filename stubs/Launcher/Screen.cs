@@ -22,6 +22,8 @@ namespace Launcher;
 public sealed class Screen : IDisposable
 {
     private static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(50);
+    // Longest wait for the app to become idle after a line.
+    private static readonly TimeSpan Longest = TimeSpan.FromSeconds(30);
 
     private readonly Lines _lines = new();
     private readonly StringBuilder _log = new();
@@ -36,9 +38,6 @@ public sealed class Screen : IDisposable
         Console.SetOut(new Recorder(_oldOut, _log));
         Console.SetError(new Recorder(_oldError, _log));
     }
-
-    /// <summary>Longest wait for the app to become idle after a line.</summary>
-    public TimeSpan Timeout { get; set; } = TimeSpan.FromSeconds(30);
 
     /// <summary>True while a dialog waits for its answer (the next line sent).</summary>
     public bool Asking => _lines.Waiting;
@@ -136,7 +135,7 @@ public sealed class Screen : IDisposable
     /// <summary>Waits until the UI thread, HTTP requests and delays have been quiet a moment, or a dialog waits.</summary>
     private void Settle()
     {
-        var end = DateTime.UtcNow + Timeout;
+        var end = DateTime.UtcNow + Longest;
         var quietSince = DateTime.UtcNow;
         while (DateTime.UtcNow < end && !_lines.Waiting)
         {
@@ -721,10 +720,6 @@ public sealed class Screen : IDisposable
                 }
             }
         }
-
-        public override int Peek() => -1;
-
-        public override int Read() => -1;
     }
 
     /// <summary>Writes on to the console and keeps a copy of what was written.</summary>

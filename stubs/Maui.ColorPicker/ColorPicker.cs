@@ -5,7 +5,6 @@ namespace Maui.ColorPicker;
 
 public class PickedColorChangedEventArgs : EventArgs
 {
-    public Color OldPickedColorValue { get; init; }
     public Color NewPickedColorValue { get; init; }
 }
 
@@ -13,7 +12,7 @@ public class ColorPicker : ContentView
 {
     public static readonly BindableProperty PickedColorProperty =
         BindableProperty.Create(nameof(PickedColor), typeof(Color), typeof(ColorPicker), Colors.Black, BindingMode.TwoWay,
-            propertyChanged: (b, o, n) => ((ColorPicker)b).OnPicked((Color)o, (Color)n));
+            propertyChanged: (b, o, n) => ((ColorPicker)b).OnPicked((Color)n));
 
     // No placeholder: the screen names the entry by the label before the picker, as a user reads it.
     private readonly Entry _hex = new();
@@ -33,10 +32,10 @@ public class ColorPicker : ContentView
 
     public Color PickedColor { get => (Color)GetValue(PickedColorProperty); set => SetValue(PickedColorProperty, value); }
 
-    private void OnPicked(Color oldColor, Color newColor)
+    private void OnPicked(Color newColor)
     {
         if (newColor != null && !(Color.TryParse(_hex.Text, out var shown) && shown.Equals(newColor)))
             _hex.Text = newColor.ToArgbHex();
-        PickedColorChanged?.Invoke(this, new PickedColorChangedEventArgs { OldPickedColorValue = oldColor, NewPickedColorValue = newColor });
+        PickedColorChanged?.Invoke(this, new PickedColorChangedEventArgs { NewPickedColorValue = newColor });
     }
 }

@@ -1,6 +1,6 @@
 // Stands in for the Syncfusion.Maui.ListView package (not served). SfListView keeps its items, templates and
 // selection and shows its rows through a MAUI CollectionView: a row picked there (a tap) becomes the list's
-// selection by its SelectionMode and raises ItemTapped and SelectionChanged.
+// selection by its SelectionMode and raises SelectionChanged.
 using System.Collections;
 using System.Collections.ObjectModel;
 
@@ -24,11 +24,7 @@ public class ItemTappedEventArgs : EventArgs
     public object DataItem { get; init; }
 }
 
-public class ItemSelectionChangedEventArgs : EventArgs
-{
-    public IList<object> AddedItems { get; init; }
-    public IList<object> RemovedItems { get; init; }
-}
+public class ItemSelectionChangedEventArgs : EventArgs { }
 
 public class SfListView : ContentView
 {
@@ -81,7 +77,6 @@ public class SfListView : ContentView
         Content = _rows;
     }
 
-    public event EventHandler<ItemTappedEventArgs> ItemTapped;
     public event EventHandler<ItemSelectionChangedEventArgs> SelectionChanged;
 
     public IEnumerable ItemsSource { get => (IEnumerable)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
@@ -95,38 +90,29 @@ public class SfListView : ContentView
     public ListViewLayout ItemsLayout { get => (ListViewLayout)GetValue(ItemsLayoutProperty); set => SetValue(ItemsLayoutProperty, value); }
 
     /// <summary>
-    /// What a finger on a row does: ItemTapped, then the selection by mode. Single (and None, whose page
+    /// What a finger on a row does: the selection by mode. Single (and None, whose page
     /// still reads the tapped row as its choice) selects the row; SingleDeselect does so too but clears it
     /// when it is the selected one; Multiple and Extended toggle it in SelectedItems.
     /// </summary>
     private void Tap(object item)
     {
-        ItemTapped?.Invoke(this, new ItemTappedEventArgs { DataItem = item });
-
         var selected = SelectedItems ??= new ObservableCollection<object>();
-        var removed = new List<object>();
-        var added = new List<object>();
         var many = SelectionMode is SelectionMode.Multiple or SelectionMode.Extended;
         if (selected.Contains(item))
         {
             if (!many && SelectionMode != SelectionMode.SingleDeselect)
                 return;
             selected.Remove(item);
-            removed.Add(item);
         }
         else
         {
             if (!many)
-            {
-                removed.AddRange(selected);
                 selected.Clear();
-            }
             selected.Add(item);
-            added.Add(item);
         }
         SelectedItem = selected.LastOrDefault();
         RefreshRows();
-        SelectionChanged?.Invoke(this, new ItemSelectionChangedEventArgs { AddedItems = added, RemovedItems = removed });
+        SelectionChanged?.Invoke(this, new ItemSelectionChangedEventArgs());
     }
 
     // A selected item set from outside (a binding) is also the selection the rows show.

@@ -8,7 +8,6 @@ namespace Syncfusion.Maui.TabView;
 public class TabSelectionChangedEventArgs : EventArgs
 {
     public double NewIndex { get; init; }
-    public double OldIndex { get; init; }
 }
 
 public class SfTabItem : ContentView
@@ -26,7 +25,7 @@ public class SfTabView : ContentView
 {
     public static readonly BindableProperty SelectedIndexProperty =
         BindableProperty.Create(nameof(SelectedIndex), typeof(double), typeof(SfTabView), 0d, BindingMode.TwoWay,
-            propertyChanged: (b, o, n) => ((SfTabView)b).OnSelected((double)o, (double)n));
+            propertyChanged: (b, o, n) => ((SfTabView)b).OnSelected((double)n));
 
     private readonly HorizontalStackLayout _headers = new();
     private readonly Grid _tabs = new();
@@ -64,9 +63,9 @@ public class SfTabView : ContentView
             item.IsVisible = Items.IndexOf(item) == (int)SelectedIndex;
     }
 
-    private void OnSelected(double oldIndex, double newIndex)
+    private void OnSelected(double newIndex)
     {
         ShowSelected();
-        SelectionChanged?.Invoke(this, new TabSelectionChangedEventArgs { NewIndex = newIndex, OldIndex = oldIndex });
+        SelectionChanged?.Invoke(this, new TabSelectionChangedEventArgs { NewIndex = newIndex });
     }
 }
