@@ -1,4 +1,5 @@
 using Dradavex.MyBoardGameCollection.CloudService.BoardGameAtlas.Objects;
+using Dradavex.MyBoardGameCollection.Extensions;
 using Newtonsoft.Json.Linq;
 
 namespace Dradavex.MyBoardGameCollection.CloudService.BoardGameAtlas;
@@ -16,7 +17,7 @@ public static class BoardGameAtlasHelper
     {
         try
         {
-            var url = $"https://api.boardgameatlas.com/api/search/reddit?name={Uri.EscapeDataString(name ?? "")}&skip={(page - 1) * maxResults}&limit={maxResults}";
+            var url = $"https://api.boardgameatlas.com/api/search/reddit?name={name.AsUrlParameter()}&skip={(page - 1) * maxResults}&limit={maxResults}";
             using var client = new HttpClient(new ServerAddressHandler());
             var json = await client.GetStringAsync(url);
             return JObject.Parse(json)["posts"]?.ToObject<List<RedditPost>>();
