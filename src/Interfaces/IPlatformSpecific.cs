@@ -2,8 +2,6 @@ namespace Dradavex.MyBoardGameCollection.Interfaces;
 
 public interface IPlatformSpecific
 {
-    bool IsChromeInstalled();
-    string GetDatabaseOldLocation();
     string GetApplicationFolder();
     void OpenBackupFolder();
 }
