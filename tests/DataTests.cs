@@ -267,8 +267,6 @@ public class DataTests : IDisposable
     private class Folders : IPlatformSpecific
     {
         public string GetApplicationFolder() => Directory.CreateDirectory(Path.Combine(Phone.DataFolder, "external")).FullName;
-        public string GetDatabaseOldLocation() => V1.Repository.DatabaseLocation;
-        public bool IsChromeInstalled() => false;
         public void OpenBackupFolder() { }
     }
 
