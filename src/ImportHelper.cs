@@ -133,7 +133,7 @@ namespace Dradavex.MyBoardGameCollection
 
                             if (bggTag != null)
                             {
-                                boardgame.LinkItems = new List<BoardGameLink> { new BoardGameLink { LinkType = LinkTypes.Tag, LinkId = bggTag.Id } };
+                                (boardgame.LinkItems ??= new List<BoardGameLink>()).Add(new BoardGameLink { LinkType = LinkTypes.Tag, LinkId = bggTag.Id });
                             }
 
                             await dataRepository.UpsertAsync<BoardGame, BoardGameSavedEvent>(boardgame, false, true);

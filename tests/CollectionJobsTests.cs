@@ -189,6 +189,9 @@ public class CollectionJobsTests
                      "tap + Urls", "type NAME Rules", "type URL http://127.0.0.1/rules", "tap Save" })
             screen.Send(line);
         Assert.Contains("- Rules", screen.Send("tap Urls"));
+        screen.Send("tap Rules");
+        screen.Send("type NAME Rulebook");
+        screen.Send("tap Save");
         screen.Send("back");
 
         // E2 + D7: leaving the form saves it, and the detail shows the change.
@@ -197,8 +200,8 @@ public class CollectionJobsTests
         Assert.Contains("== Catan (1995) ==", detail);
         Assert.Contains("Year 1995", detail);
 
-        // D18: the link opens in the browser.
-        screen.Send("tap Rules");
+        // D18: the link, stored under its new name, opens in the browser.
+        screen.Send("tap Rulebook");
         Assert.Contains("[browser] http://127.0.0.1/rules", screen.Printed);
 
         // D2: the main image first, then the game's own; "use as main image" makes it the cover.
@@ -265,6 +268,9 @@ public class CollectionJobsTests
         screen.Send("tap Mechanics");
         screen.Send("tap Cooperative Game");
         Assert.Contains("Cooperative Game", screen.Send("tap Select"));
+        screen.Send("tap Mechanics");
+        screen.Send("tap Dice Rolling");
+        Assert.Contains("Cooperative Game\n  Dice Rolling", screen.Send("tap Select").ReplaceLineEndings("\n"));
 
         // E5: a blank URL is refused; the image search is premium.
         screen.Send("tap SelectImage");
@@ -285,7 +291,7 @@ public class CollectionJobsTests
 
         var detail = screen.Send("back");
         Assert.Contains("Tags Strategy", detail);
-        Assert.Contains("Mechanics Cooperative Game", detail);
+        Assert.Contains("Mechanics Cooperative Game & Dice Rolling", detail);
         Assert.Contains("Barcode 4002051693", detail);
     }
 }

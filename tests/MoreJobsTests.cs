@@ -60,15 +60,18 @@ public class MoreJobsTests
         Assert.Contains("[COLOR ON THE SEARCH PAGE: #FF0000]", screen.Send("tap Games"));
         screen.Send("back");
 
+        // One pick moves a game out and another in; the one it had stays.
         screen.Send("tap Shelf");
         var games = screen.Send("tap 2 board games");
-        Assert.Contains("- [Glyph] | Catan (Shelf)", games);
+        Assert.Contains("- * [Glyph] | Catan (Shelf)", games);
         Assert.Contains("- [Glyph] | Azul (?)", games);
+        screen.Send("tap Seafarers");
         screen.Send("tap Azul");
-        Assert.Contains("1 board games", screen.Send("tap Select"));
-        games = screen.Send("tap 1 board games");
-        Assert.Contains("- [Glyph] | Azul (Shelf)", games);
-        Assert.Contains("- [Glyph] | Catan (?)", games);
+        Assert.Contains("2 board games", screen.Send("tap Select"));
+        games = screen.Send("tap 2 board games");
+        Assert.Contains("- * [Glyph] | Azul (Shelf)", games);
+        Assert.Contains("- * [Glyph] | Catan (Shelf)", games);
+        Assert.Contains("- [Glyph] | Catan: Seafarers (?)", games);
         screen.Send("tap Close");
 
         screen.Send("tap DELETE");

@@ -170,6 +170,9 @@ public class SearchJobsTests
     {
         using var screen = StartTests.Launch();
         screen.Send("tap Barcode");
+        Assert.Contains("[Barcode]", screen.Send("tap Close"));
+        Assert.False(screen.Asking);
+        screen.Send("tap Barcode");
         screen.Send("type Barcode 0029877030712");
         var known = screen.Send("tap Ok");
         Assert.Contains("[Search: catan]", known);
@@ -204,6 +207,16 @@ public class SearchJobsTests
         Assert.Contains("Catan", owned);
         Assert.Contains("7 Wonders", owned);
         Assert.DoesNotContain("Gloomhaven", owned);
+
+        // A tagged game keeps its mechanics; the filter takes two and lists the games with both.
+        screen.Send("tap OpenFilter");
+        screen.Send("tap Mechanics");
+        screen.Send("tap Set Collection");
+        screen.Send("tap Network and Route Building");
+        screen.Send("tap Select");
+        var filtered = screen.Send("tap Ok");
+        Assert.Contains("- Ticket to Ride", filtered);
+        Assert.DoesNotContain("7 Wonders", filtered);
         Assert.Contains("== Play sessions (3) ==", screen.Send("tab Sessions"));
     }
 

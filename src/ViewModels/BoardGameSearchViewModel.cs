@@ -604,7 +604,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
             }
 
             // The scan result is handled in the background, so this method still returns false.
-            if (HasParameterValue(parameters, "barcode", out string barcode))
+            if (HasParameterValue(parameters, "barcode", out string barcode) && !string.IsNullOrEmpty(barcode))
             {
                 // When the code gets here, the viewmodel may be for a screen still in the background...
                 MainThread.BeginInvokeOnMainThread(async () =>

@@ -1,6 +1,6 @@
 // Stands in for the Syncfusion.Maui.ListView package (not served). SfListView keeps its items, templates and
-// selection and shows its rows through a MAUI CollectionView: a row picked there (a tap) becomes the list's
-// selection by its SelectionMode and raises SelectionChanged.
+// selection and shows its rows through a MAUI CollectionView, which shows that selection: a row picked there (a tap)
+// becomes the list's selection by its SelectionMode and raises SelectionChanged.
 using System.Collections;
 using System.Collections.ObjectModel;
 
@@ -44,6 +44,7 @@ public class SfListView : ContentView
 
     public static readonly BindableProperty SelectedItemsProperty =
         BindableProperty.Create(nameof(SelectedItems), typeof(ObservableCollection<object>), typeof(SfListView), null, BindingMode.TwoWay,
+            propertyChanged: (b, o, n) => ((SfListView)b)._rows.SelectedItems = (ObservableCollection<object>)n,
             defaultValueCreator: b => new ObservableCollection<object>());
 
     public static readonly BindableProperty SelectionModeProperty =
@@ -62,17 +63,22 @@ public class SfListView : ContentView
                 : LinearItemsLayout.Vertical);
 
     private readonly CollectionView _rows = new() { SelectionMode = Microsoft.Maui.Controls.SelectionMode.Single };
+    private bool _tapping;
 
     public SfListView()
     {
         _rows.ItemTemplate = new RowTemplate(this);
+        // The rows show the list's selection.
+        _rows.SelectedItems = SelectedItems;
         _rows.SelectionChanged += (s, e) =>
         {
-            if (_rows.SelectedItem == null)
+            // The selection shown changing with the tap raises this again: only the tap counts.
+            if (_rows.SelectedItem is not { } item || _tapping)
                 return;
-            var item = _rows.SelectedItem;
+            _tapping = true;
             _rows.SelectedItem = null;
-            Tap(item);
+            try { Tap(item); }
+            finally { _tapping = false; }
         };
         Content = _rows;
     }

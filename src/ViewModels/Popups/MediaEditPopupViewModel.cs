@@ -88,7 +88,7 @@ public class MediaEditPopupViewModel : ViewModelBase
         if (!string.IsNullOrEmpty(id))
         {
             PopupTitle = string.Format(Resources.Strings.AppResources.Edit, string.Empty);
-            Item = await DataRepository.GetByIdAsync<Media>(id);
+            Item = await DataRepository.GetByIdAsync<Media>(id, true, false);
         }
         else
         {
