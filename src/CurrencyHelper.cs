@@ -31,8 +31,7 @@ namespace Dradavex.MyBoardGameCollection
         {
             if (_languages == null)
             {
-                // These are region codes from TwoLetterISORegionName, such as "US", not language
-                // codes. The ordinal sort orders them by char code.
+                // The ordinal sort orders them by char code.
                 _languages = Regions.Select(x => x.LanguageTwoLetterCode).Distinct().ToList();
                 _languages.Sort(string.CompareOrdinal);
             }
@@ -63,8 +62,8 @@ namespace Dradavex.MyBoardGameCollection
             Regions = null;
             // Several cultures share a region, so Regions holds repeated entries.
             Regions = CultureInfo.GetCultures(CultureTypes.SpecificCultures)
-                .Select(x => new RegionInfo(x.Name))
-                .Select(x => new RegionItem() { CurrencySymbol = x.CurrencySymbol, Currency = x.ISOCurrencySymbol, LanguageTwoLetterCode = x.TwoLetterISORegionName })
+                .Select(c => (Culture: c, Region: new RegionInfo(c.Name)))
+                .Select(x => new RegionItem() { CurrencySymbol = x.Region.CurrencySymbol, Currency = x.Region.ISOCurrencySymbol, LanguageTwoLetterCode = x.Culture.TwoLetterISOLanguageName.ToUpperInvariant() })
                 .ToList();
             _currencies = null;
         }

@@ -177,7 +177,7 @@ public class BaseRulesTests
     public void EuroAndDollarLeadTheCurrencies()
     {
         Assert.Equal(["EUR", "USD"], CurrencyHelper.Instance.GetCurrencies().Take(2));
-        Assert.Equal("JPY", CurrencyHelper.Instance.GetCurrencyForLanguageTwoLetterCode("jp"));
+        Assert.Equal("JPY", CurrencyHelper.Instance.GetCurrencyForLanguageTwoLetterCode("ja"));
     }
 
     [Fact]

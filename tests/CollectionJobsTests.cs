@@ -149,6 +149,8 @@ public class CollectionJobsTests
         Assert.Contains("== Catan (1995) ==", detail);
         Assert.Contains("Players 3-4", detail);
         Assert.Contains("toolbar: [DELETE]", detail);
+        // A game made by hand has no catalogue comments, videos or recommendations.
+        Assert.DoesNotContain("[Comments]", detail);
 
         // D6: the list shows the favourite.
         screen.Send("tap ToggleFavorite");

@@ -166,8 +166,9 @@ public class MoreJobsTests
         screen.Send("tab My games");
         Assert.Contains("== Shelf (2) ==", screen.Send("tap Shelf"));
 
-        screen.Send("tab More");
-        foreach (var (setting, answer) in new[] { ("Currency used", "EUR"), ("Translation language", "DE"), ("Ignore expansions", "Yes"),
+        // A fresh install has the currency of the phone's language; the translation languages are language codes.
+        Assert.Contains("Currency used for new purchase prices\n  EUR", screen.Send("tab More").ReplaceLineEndings("\n"));
+        foreach (var (setting, answer) in new[] { ("Currency used", "USD"), ("Translation language", "JA"), ("Ignore expansions", "Yes"),
                      ("Indent expansions", "Yes"), ("Send analytics", "No"), ("Send crash reports", "No") })
         {
             screen.Send($"tap {setting}");
@@ -177,8 +178,8 @@ public class MoreJobsTests
         Assert.Null(AppSettings.DefaultCurrency);
         screen.Send("back");
 
-        Assert.Equal("EUR", AppSettings.DefaultCurrency);
-        Assert.Equal("DE", AppSettings.DefaultTranslationLanguage);
+        Assert.Equal("USD", AppSettings.DefaultCurrency);
+        Assert.Equal("JA", AppSettings.DefaultTranslationLanguage);
         Assert.True(AppSettings.IndentExpansions);
         // The keys AnalyticsHelper reads.
         Assert.False(Preferences.Get("send-analytics", true));

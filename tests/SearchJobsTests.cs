@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Android.StandIn;
 using Dradavex.MyBoardGameCollection.ViewModels;
 using Launcher;
@@ -69,6 +70,7 @@ public class SearchJobsTests
                      ("Best", "- Gloomhaven | 2017 | 86%", "- 7 Wonders | 2010 | 77%"), ("Most", "- Ticket to Ride | [Add to]", "- Catan | [Add to]") })
         {
             var list = screen.Send("tap " + tab);
+            Assert.Single(Regex.Matches(list, Regex.Escape(first)));
             Assert.Contains(first, list);
             Assert.Contains(second, list);
             var more = screen.Send("tap More");
@@ -86,6 +88,8 @@ public class SearchJobsTests
         Assert.Contains("== Catan (1995) ==", detail);
         Assert.Contains("Players 3-4", detail);
         Assert.Contains("Mechanics Dice Rolling & Trading", detail);
+        // A catalogue game is no favourite yet: the heart shows only for a stored game.
+        Assert.DoesNotContain("[ToggleFavorite]", detail);
 
         screen.Send("tap >");
         Assert.Contains("Box front", screen.Send("tap (row)"));

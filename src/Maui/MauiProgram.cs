@@ -65,6 +65,8 @@ namespace Dradavex.MyBoardGameCollection.Maui
         private static MauiApp InitializeApp(MauiApp app)
         {
             ServiceHelper.Initialize(app.Services);
+            // The database and its default data exist before the first page lists anything.
+            app.Services.GetRequiredService<DataRepository>().EnsureDatabaseExists().Wait();
             return app;
         }
 
