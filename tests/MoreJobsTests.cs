@@ -47,15 +47,13 @@ public class MoreJobsTests
         screen.Send("back");
         Assert.Contains("- Shelf (2)", screen.Send("tap Collections"));
 
-        // A new collection without a name is refused.
+        // A new collection without a name is refused; the form stays with what was typed.
         screen.Send("tap Add");
         screen.Send("type DESCRIPTION mine");
-        screen.Send("tap Add");
+        Assert.Contains("[DESCRIPTION: mine]", screen.Send("tap Add"));
         Assert.Contains("[toast] Name is required", screen.Printed);
-        screen.Send("tap Add");
         screen.Send("type NAME Games");
         screen.Send("type COLOR ON THE SEARCH PAGE #FF0000");
-        screen.Send("type DESCRIPTION mine");
         Assert.Contains("- Games | mine", screen.Send("tap Add"));
         Assert.Contains("[COLOR ON THE SEARCH PAGE: #FF0000]", screen.Send("tap Games"));
         screen.Send("back");

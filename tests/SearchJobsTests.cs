@@ -126,6 +126,17 @@ public class SearchJobsTests
         screen.Send("tap eBay");
         Assert.Contains("[browser] https://www.ebay.co.uk/sch/i.html?_nkw=Catan", screen.Printed);
         Assert.False(screen.Asking);
+
+        // D11: the comments page on with the arrows.
+        screen.Send("back");
+        screen.Send("type Search gloomhaven");
+        screen.Send("enter Search");
+        screen.Send("tap Gloomhaven");
+        Assert.Contains("- player50 |", screen.Send("tap Comments"));
+        var next = screen.Send("tap LoadNextComments");
+        Assert.Contains("- player51 |", next);
+        Assert.DoesNotContain("- player50 |", next);
+        Assert.Contains("- player1 |", screen.Send("tap LoadPreviousComments"));
     }
 
     // D5 and D4: a cancelled collection pick adds nothing; Add stores the game and closes, Add + opens its edit page;

@@ -86,6 +86,9 @@ public class SessionToolJobsTests
         screen.Send("tap Add player");
         screen.Send("type PLAYER Ann");
         screen.Send("tap Add");
+        screen.Send("tap Add");
+        screen.Send("type GAME Azul");
+        screen.Send("tap Add");
 
         // Typed over the picked location and player, the new names are taken.
         Assert.Contains("== Edit Catan ==", screen.Send("tap Catan"));
@@ -97,7 +100,7 @@ public class SessionToolJobsTests
 
         Assert.Contains("Do you really want to delete Catan?", screen.Send("tap DELETE"));
         var list = screen.Send("tap Yes");
-        Assert.Contains("== Play sessions (0) ==", list);
+        Assert.Contains("== Play sessions (1) ==", list);
         Assert.DoesNotContain("Catan", list);
     }
 

@@ -84,13 +84,14 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
                 // The existing list object is updated in place, so its position in the list does
                 // not change, even if its date moved to another day.
                 localItem = ConvertToListObject(sessionFromDb, localItem);
-                localItem.UpdateView();
+                localItem.UpdateView?.Invoke();
             }
             this.RaisePropertyChanged(nameof(Title));
         }
         private void OnPlaySessionDeleted(string id)
         {
             DeleteItem(id);
+            this.RaisePropertyChanged(nameof(Title));
         }
         private void OnDatabaseRefresh()
         {

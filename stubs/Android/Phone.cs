@@ -34,6 +34,7 @@ public static class Phone
             Hook(typeof(MainThread), "SetCustomImplementation",
                 (Func<bool>)(() => !UiThread.IsDispatchRequired), (Action<Action>)(a => UiThread.Dispatch(a)));
         }
+        UiThread.Fault = null;
         Essentials.Install(DataFolder);
         // The phone's system language, on the UI thread too as at a fresh start; a machine without a locale
         // (invariant culture) gives the phone's default, English (US).
@@ -70,7 +71,8 @@ public static class Phone
 
 /// <summary>
 /// The phone's UI thread: one thread running queued work in order, with a synchronization context so that
-/// awaits on it come back to it. Work that throws is reported on standard error, and the thread goes on.
+/// awaits on it come back to it. Work that throws ends the app, as on a phone: its exception is kept as Fault,
+/// which the screen throws.
 /// </summary>
 public sealed class UiThread : IDispatcher, IDispatcherProvider
 {
@@ -100,6 +102,9 @@ public sealed class UiThread : IDispatcher, IDispatcherProvider
     }
 
     public bool IsDispatchRequired => Thread.CurrentThread != _thread;
+
+    /// <summary>The exception that ended the app on this thread; a new start clears it.</summary>
+    public Exception Fault { get; internal set; }
 
     /// <summary>
     /// True when no work is queued, delayed or running and no timer runs, here or on other threads for the app
@@ -166,7 +171,7 @@ public sealed class UiThread : IDispatcher, IDispatcherProvider
         foreach (var action in _queue.GetConsumingEnumerable())
         {
             try { action(); }
-            catch (Exception e) { Console.Error.WriteLine(e); }
+            catch (Exception e) { Fault ??= e; }
             finally { Interlocked.Decrement(ref _pending); }
         }
     }

@@ -1,6 +1,7 @@
 // Stands in for Android's start of the app on the phone: it creates MainApplication, then the launcher
 // MainActivity (Screen.Launch), then shows the screen and reads lines from standard input until `quit` or
-// the end of input. The data folder is $PHONE_DATA_DIR (default ./appdata).
+// the end of input; an exception that ends the app on the phone ends this program with it. The data folder is
+// $PHONE_DATA_DIR (default ./appdata).
 using Dradavex.MyBoardGameCollection.Maui;
 using Launcher;
 

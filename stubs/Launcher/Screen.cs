@@ -10,6 +10,7 @@ using System.Diagnostics.Tracing;
 using System.Globalization;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Windows.Input;
 using Android.StandIn;
@@ -139,6 +140,7 @@ public sealed class Screen : IDisposable
         var quietSince = DateTime.UtcNow;
         while (DateTime.UtcNow < end && !_lines.Waiting)
         {
+            ThrowIfEnded();
             if (!Phone.UiThread.IsIdle || _work.Busy)
                 quietSince = DateTime.UtcNow;
             else if (DateTime.UtcNow - quietSince >= Quiet)
@@ -174,9 +176,19 @@ public sealed class Screen : IDisposable
             catch (Exception e) { done.SetException(e); }
         });
         while (!done.Task.Wait(10))
+        {
+            ThrowIfEnded();
             if (_lines.Waiting)
                 return default;
+        }
         return done.Task.GetAwaiter().GetResult();
+    }
+
+    /// <summary>An exception left on the UI thread ended the app, as on a phone: it is thrown here.</summary>
+    private static void ThrowIfEnded()
+    {
+        if (Phone.UiThread.Fault is { } fault)
+            ExceptionDispatchInfo.Capture(fault).Throw();
     }
 
     // ---- what is on the screen ----
@@ -262,7 +274,9 @@ public sealed class Screen : IDisposable
     {
         if (element is VisualElement { IsVisible: false })
             return;
-        var own = GestureTap(element);
+        // A touch goes through an input-transparent element to the one under it.
+        var transparent = element is VisualElement { InputTransparent: true };
+        var own = transparent ? null : GestureTap(element);
         if (own != null)
             tap = own;
         void Add(string text, Action act = null, View field = null, string name = null) =>
@@ -326,8 +340,8 @@ public sealed class Screen : IDisposable
             case ListView list:
                 ListRows(list, into, tap);
                 return;
-            case Image when own != null:
-                Add($"[{NameOf(element)}]");
+            case Image when own != null || (transparent && tap != null):
+                Add($"[{NameOf(Reacting(element))}]");
                 return;
         }
         foreach (var child in ((IVisualTreeElement)element).GetVisualChildren())
@@ -576,17 +590,25 @@ public sealed class Screen : IDisposable
         }
     }
 
-    /// <summary>The first with the text (ignoring case), else the first starting with it, else the first containing it.</summary>
+    /// <summary>
+    /// The first with the text (ignoring case), else the first starting with it, else the first containing it;
+    /// "text#2" aims at the second of them.
+    /// </summary>
     private static T Match<T>(IList<T> all, string text, Func<T, string> textOf) where T : class
     {
         text = text.Trim();
+        var hash = text.LastIndexOf('#');
+        var nth = hash > 0 && int.TryParse(text[(hash + 1)..], out var n) && n > 0 ? n : 0;
+        if (nth > 0)
+            text = text[..hash].Trim();
         if (text.Length == 0)
             return null;
+        T Nth(Func<string, bool> fits) => all.Where(s => fits(Bare(textOf(s)))).Skip(Math.Max(nth, 1) - 1).FirstOrDefault();
         // The text as shown (its case too) first: "UPGRADE" names the button, not the label "Upgrade" above it.
-        return all.FirstOrDefault(s => Bare(textOf(s)) == text)
-            ?? all.FirstOrDefault(s => string.Equals(Bare(textOf(s)), text, StringComparison.OrdinalIgnoreCase))
-            ?? all.FirstOrDefault(s => Bare(textOf(s))?.StartsWith(text, StringComparison.OrdinalIgnoreCase) == true)
-            ?? all.FirstOrDefault(s => Bare(textOf(s))?.Contains(text, StringComparison.OrdinalIgnoreCase) == true);
+        return Nth(t => t == text)
+            ?? Nth(t => string.Equals(t, text, StringComparison.OrdinalIgnoreCase))
+            ?? Nth(t => t?.StartsWith(text, StringComparison.OrdinalIgnoreCase) == true)
+            ?? Nth(t => t?.Contains(text, StringComparison.OrdinalIgnoreCase) == true);
     }
 
     // A shown text without its brackets and selection mark, as the user names it.
@@ -614,6 +636,15 @@ public sealed class Screen : IDisposable
                 }
             }
         };
+    }
+
+    // The element itself, or for an input-transparent one the nearest parent that reacts to a touch.
+    private static Element Reacting(Element element)
+    {
+        for (var e = element; e != null; e = e.Parent)
+            if (e is not VisualElement { InputTransparent: true } && GestureTap(e) != null)
+                return e;
+        return element;
     }
 
     // A label just after an icon that shows no text, in one layout, is that icon's caption: a finger on it taps the icon.

@@ -153,6 +153,8 @@ public class DataSet
             Links = [Category(1022, "Adventure"), Category(1010, "Fantasy"), Mechanic(2023, "Cooperative Game"), Mechanic(2040, "Hand Management"),
                 Designer(69802, "Isaac Childres"), Publisher(27425, "Cephalofair Games")],
             Families = [Strategy, Thematic],
+            // More comments than the app's page of 50 holds.
+            Comments = Enumerable.Range(1, 60).Select(i => new Comment($"player{i}", (i % 10 + 1).ToString(), $"Scenario {i} of our campaign came down to the last round." + LongOpinion)).ToArray(),
             Images = [new(5001, "Box front"), new(5002, "Monsters")],
             Videos = [new("Gloomhaven first scenario", "PT45M10S", "English", "yt-gh-1", "dave")],
             Recommended = [30549],

@@ -83,11 +83,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Base
             set { SetValue(value); RaisePropertyChanged(nameof(ShowMenuIconDelete)); RaisePropertyChanged(nameof(ShowActionButtons)); }
         }
 
-        /// <summary>
-        /// Close runs even when validation fails, since Save only shows a toast and returns.
-        /// ShouldSave is then left true.
-        /// </summary>
-        public ICommand SaveCommand => GetCommand(async () => { await Save(); await Close(); });
+        public ICommand SaveCommand => GetCommand(async () => { await Save(); if (!ShouldSave) await Close(); });
         public ICommand DeleteCommand => GetCommand(async () => await ConfirmDelete(Item?.ToString()));
 
         protected abstract string Validate(T item);
