@@ -43,7 +43,15 @@ public class CollectionJobsTests
     [Fact]
     public void MyGamesAsksForACollectionAddsAGameAndSwitchesCollection()
     {
-        using var screen = OpenMyGames();
+        using var screen = StartTests.Launch();
+        screen.Send("tab My games");
+        // Closed without a pick, the list still opens its filter, and asks again once it is applied.
+        screen.Send("back");
+        screen.Send("tap OpenFilter");
+        screen.Send("tap Tags");
+        screen.Send("tap Select");
+        Assert.Contains("-- popup SingleSelectPopupPage --", screen.Send("tap Ok"));
+        screen.Send("tap Owned");
         Assert.Contains("== Owned ==", screen.Render());
         Assert.Contains("No results", screen.Render());
 

@@ -107,7 +107,7 @@ public class FilterPopupViewModel : ViewModelBase
         // Reached only on first opening, where "filter" is expected to be passed in.
         Title = "FILTER";
         Collections = GetParameterValue(parameters, "collections", new List<CollectionForList>());
-        Filter = GetParameterValue<BoardGameFilter>(parameters, "filter");
+        Filter = GetParameterValue(parameters, "filter", new BoardGameFilter());
     }
 
     private void ToggleUseNumberOfPlayersExact() => Filter.UseNumberOfPlayersExact = !Filter.UseNumberOfPlayersExact;

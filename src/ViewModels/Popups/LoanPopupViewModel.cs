@@ -39,7 +39,8 @@ public class LoanPopupViewModel : ViewModelBase
     {
         get => GetValue<Person>();
         // Choosing the New.PERSON entry lets the user enter a name and store a new person; the
-        // list is then reloaded and the result set as the value.
+        // list is then reloaded and the result set as the value, on the UI thread after the null
+        // that the reload sets.
         set => this.CheckForNew<Person, PersonSavedEvent>(DataRepository, value, Persons, AppResources.LoanedBy, AppResources.Name,
             x => new Person { Name = x },
             items =>
@@ -48,7 +49,7 @@ public class LoanPopupViewModel : ViewModelBase
                 // comes back.
                 Persons = null;
                 Persons = items;
-            }).ContinueWith(item => SetValue(item.Result));
+            }).ContinueWith(item => SetValue(item.Result), TaskScheduler.FromCurrentSynchronizationContext());
     }
 
     public DateTime LoanedOn
