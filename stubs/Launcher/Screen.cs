@@ -598,12 +598,12 @@ public sealed class Screen : IDisposable
     {
         text = text.Trim();
         var hash = text.LastIndexOf('#');
-        var nth = hash > 0 && int.TryParse(text[(hash + 1)..], out var n) && n > 0 ? n : 0;
-        if (nth > 0)
-            text = text[..hash].Trim();
+        var nth = 1;
+        if (hash > 0 && int.TryParse(text[(hash + 1)..], out var n) && n > 0)
+            (text, nth) = (text[..hash].Trim(), n);
         if (text.Length == 0)
             return null;
-        T Nth(Func<string, bool> fits) => all.Where(s => fits(Bare(textOf(s)))).Skip(Math.Max(nth, 1) - 1).FirstOrDefault();
+        T Nth(Func<string, bool> fits) => all.Where(s => fits(Bare(textOf(s)))).Skip(nth - 1).FirstOrDefault();
         // The text as shown (its case too) first: "UPGRADE" names the button, not the label "Upgrade" above it.
         return Nth(t => t == text)
             ?? Nth(t => string.Equals(t, text, StringComparison.OrdinalIgnoreCase))
