@@ -186,6 +186,10 @@ public class CollectionJobsTests
     public void EditSavesOnLeavingAndAddsMediaThatTheDetailShows()
     {
         using var screen = OpenMyGames();
+        // A deleted game's page is closed: it reloads nothing when Catan's media change below.
+        AddGame(screen, "Azul");
+        foreach (var line in new[] { "tap Azul", "tap DELETE", "tap Yes" })
+            screen.Send(line);
         AddGame(screen, "Catan");
         screen.Send("tap Catan");
         Assert.Contains("== Edit Catan ==", screen.Send("tap Edit"));
@@ -221,6 +225,14 @@ public class CollectionJobsTests
         Assert.Contains("-- popup ImagePopupPage --\n  Box", screen.Send("tap (row)").ReplaceLineEndings("\n"));
         Assert.DoesNotContain("-- popup", screen.Send("tap Use as main image"));
         Assert.Contains("[Image URL: http://127.0.0.1/box.jpg]", screen.Send("tap Edit"));
+
+        // Deleting the shown picture takes the detail back to the first one.
+        screen.Send("tap Images");
+        screen.Send("tap Box");
+        Assert.DoesNotContain("Box", screen.Send("tap Delete"));
+        screen.Send("back");
+        screen.Send("back");
+        Assert.Contains("-- popup ImagePopupPage --\n  Catan", screen.Send("tap (row)").ReplaceLineEndings("\n"));
     }
 
     [Fact]

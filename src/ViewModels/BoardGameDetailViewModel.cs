@@ -302,6 +302,8 @@ public class BoardGameDetailViewModel : ViewModelBase
             // equal object. While loading, the title and image buttons read as empty.
             Item = null;
             Item = await DataRepository.GetBoardGameForDetailById(id);
+            // The reloaded game may have fewer images, so the shown one is the first again.
+            CurrentImageIndex = 0;
         }
         finally
         {

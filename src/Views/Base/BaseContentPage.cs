@@ -56,6 +56,15 @@ public class BaseContentPage : ContentPage
         }
     }
 
+    protected override void OnNavigatedFrom(NavigatedFromEventArgs args)
+    {
+        base.OnNavigatedFrom(args);
+
+        // A page taken off the stack is closed for good, so its view model stops handling events.
+        if (args.NavigationType is NavigationType.Pop or NavigationType.PopToRoot && this.BindingContext is ViewModelBase vm)
+            vm.Dispose();
+    }
+
     private void OnRewardAdded(RewardTracker rewardTracker)
     {
         bool show = MyBoardGameCollection.Maui.App.Ads.ShowAds();
