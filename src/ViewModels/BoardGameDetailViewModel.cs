@@ -523,7 +523,7 @@ public class BoardGameDetailViewModel : ViewModelBase
     }
 
     /// <summary>
-    /// CurrentImageIndex must be within MediaImages, which ChangeImageIndex keeps true.
+    /// CurrentImageIndex must be within MediaImages, which ChangeImageIndex and a reload keep true.
     /// </summary>
     private async Task ShowCurrentImage()
     {
