@@ -734,9 +734,13 @@ public class BoardGameGeekHelper
 
             var xmlData = await response.Content.ReadAsByteArrayAsync();
             // Without forceUtf8 the body is always decoded as UTF-8, whatever the header says. It
-            // is cached whatever the status code.
+            // is cached only for a success status and when it is not a rate limit reply.
             var result = System.Text.Encoding.UTF8.GetString(xmlData);
             Helper.LogDebug("GetResponse: " + url + " - DONE C");
+            if (!response.IsSuccessStatusCode || result.Contains("Rate limit exceeded."))
+            {
+                return result;
+            }
             return Cache.Add(url, result);
         }
         catch (Exception ex)
