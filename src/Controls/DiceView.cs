@@ -110,6 +110,10 @@ public class DiceView : Microsoft.Maui.Controls.Compatibility.Grid
 
     private async Task SelectRandomValue()
     {
+        if (_bag.Count == 0)
+        {
+            return;
+        }
         // Clears the highlight of the previous result before spinning.
         if (_previousValue >= 0)
         {
