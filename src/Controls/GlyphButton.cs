@@ -99,7 +99,7 @@ namespace Dradavex.MyBoardGameCollection.Controls
             // changes.
             SetDynamicResource(GlyphButton.GlyphColorProperty, "ActionbarTextColor");
 
-            Background = Colors.Transparent;
+            BackgroundColor = Colors.Transparent;
         }
     }
 }
