@@ -213,10 +213,12 @@ public class GlyphToggle : Image
     }
 
     /// <summary>
-    /// Holds the toggled background, restored to Background when the toggle is off; it stays null
-    /// until a toggled background has been applied.
+    /// Holds the background from before the toggled background was applied, restored when the
+    /// toggle is off; _backgroundSaved tells whether it holds a value.
     /// </summary>
     private Color _background;
+
+    private bool _backgroundSaved;
 
     /// <summary>
     /// Rebuilds once the control is in the tree, so values set before it had a parent are shown.
@@ -238,17 +240,22 @@ public class GlyphToggle : Image
             // A Transparent BackgroundToggled leaves the current background unchanged.
             if (BackgroundToggled != Colors.Transparent)
             {
+                if (!_backgroundSaved)
+                {
+                    _background = BackgroundColor;
+                    _backgroundSaved = true;
+                }
                 BackgroundColor = BackgroundToggled;
-                _background = BackgroundColor;
             }
             // With no toggled colour set (Transparent), the toggled glyph is drawn in GlyphColor.
             Source = new FontImageSource { FontFamily = "icon-font", Size = GlyphSize, Glyph = GlyphNameToggled, Color = (GlyphColorToggled != Colors.Transparent) ? GlyphColorToggled : GlyphColor };
             return;        
         }
         
-        if(_background != null)
+        if(_backgroundSaved)
         {
-            this.Background = _background;
+            this.BackgroundColor = _background;
+            _backgroundSaved = false;
         }
         Source = new FontImageSource { FontFamily = "icon-font", Size = GlyphSize, Glyph = GlyphName, Color = GlyphColor };        
     }
