@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Windows.Input;
 
 namespace Dradavex.MyBoardGameCollection.Controls;
@@ -95,10 +96,10 @@ public class GridEx : Microsoft.Maui.Controls.Compatibility.Grid
             }
             else if (str.EndsWith("*"))
             {
-                // double.Parse follows the current culture, so "1.5*" may fail or misread where
-                // the decimal separator is a comma; text that is not a number throws
+                // The weight is parsed with the invariant culture, so "1.5*" always uses a dot as
+                // the decimal separator; text that is not a number throws
                 // FormatException.
-                ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(double.Parse(str.Replace("*", "")), GridUnitType.Star) });
+                ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(double.Parse(str.Replace("*", ""), CultureInfo.InvariantCulture), GridUnitType.Star) });
             }
             else if (str.Equals("Auto", StringComparison.OrdinalIgnoreCase))
             {
@@ -133,7 +134,7 @@ public class GridEx : Microsoft.Maui.Controls.Compatibility.Grid
             }
             else if (str.EndsWith("*"))
             {
-                RowDefinitions.Add(new RowDefinition { Height = new GridLength (double.Parse(str.Replace("*", "")), GridUnitType.Star) });
+                RowDefinitions.Add(new RowDefinition { Height = new GridLength (double.Parse(str.Replace("*", ""), CultureInfo.InvariantCulture), GridUnitType.Star) });
             }
             else if(str.Equals("Auto", StringComparison.OrdinalIgnoreCase))
             {
