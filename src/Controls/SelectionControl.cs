@@ -41,10 +41,10 @@ public class SelectionControl : GridEx {
     public LineBreakMode LineBreakMode { get => _value.LineBreakMode; set => _value.LineBreakMode = value; }
 
     /// <summary>
-    /// The empty-text colour is the value colour at 0x66 alpha. ToHex gives "#AARRGGBB", so slicing
-    /// from index 3 keeps "RRGGBB"; for example "#FF112233" becomes "#66112233".
+    /// The empty-text colour is the value colour at 0x66 alpha. ToHex gives "#RRGGBB", so slicing
+    /// from index 1 keeps "RRGGBB"; for example "#112233" becomes "#66112233".
     /// </summary>
-    public Color TextColor { get => _value.TextColor; set { _value.TextColor = value; _empty.TextColor = Color.FromArgb("#66" + value.ToHex()[3..]); } }
+    public Color TextColor { get => _value.TextColor; set { _value.TextColor = value; _empty.TextColor = Color.FromArgb("#66" + value.ToHex()[1..]); } }
 
     public SelectionControl () {
         ColumnSpacing = 0;
