@@ -16,10 +16,9 @@ public partial class SettingsItemView : ContentView {
     }
 
     /// <summary>
-    /// The getter casts to Command, so an ICommand of any other type throws an InvalidCastException
-    /// when read.
+    /// The getter casts to ICommand, so any ICommand implementation can be read.
     /// </summary>
-    public ICommand TappedCommand { get { return (Command)GetValue(TappedCommandProperty); } set { SetValue(TappedCommandProperty, value); } }
+    public ICommand TappedCommand { get { return (ICommand)GetValue(TappedCommandProperty); } set { SetValue(TappedCommandProperty, value); } }
 
 
     public static readonly BindableProperty HeaderProperty = BindableProperty.Create(nameof(Header), typeof(string), typeof(SettingsItemView));
