@@ -20,9 +20,9 @@ public class StackLayoutEx : StackLayout {
     }
 
     /// <summary>
-    /// The getter casts to Command, so an ICommand of any other type throws when read.
+    /// The getter casts to ICommand, so any ICommand implementation can be read.
     /// </summary>
-    public ICommand TappedCommand { get { return (Command)GetValue(TappedCommandProperty); } set { SetValue(TappedCommandProperty, value); } }
+    public ICommand TappedCommand { get { return (ICommand)GetValue(TappedCommandProperty); } set { SetValue(TappedCommandProperty, value); } }
 
     /// <summary>
     /// Children are stacked vertically with no spacing by default.

@@ -20,7 +20,7 @@ public class TapLabel : Label {
         }
     }
 
-    public ICommand TappedCommand { get { return (Command)GetValue(TappedCommandProperty); } set { SetValue(TappedCommandProperty, value); } }
+    public ICommand TappedCommand { get { return (ICommand)GetValue(TappedCommandProperty); } set { SetValue(TappedCommandProperty, value); } }
 
     public TapLabel () {
         // Pressing saves the current background and shows a highlight; releasing restores it and
