@@ -79,7 +79,7 @@ public partial class TrackingView : ContentView
         // An empty history means this is the first value, or a value the user just typed in. That
         // value is recorded as the history's first entry, for example "+20". A zero is not
         // recorded.
-        if (trackingView.HistoryText.Spans.Count == 0)
+        if (trackingView.HistoryText.Spans.Count == 0 && !trackingView.IsButtonUpdate)
         {
             trackingView.AddToHistory(DateTime.Now, trackingView.Value);
         }
@@ -173,6 +173,7 @@ public partial class TrackingView : ContentView
     #region Properties
 
     private int TimerChange { get; set; }
+    private bool IsButtonUpdate { get; set; }
     private DateTime TimerStartedOn { get; set; }
     /// <summary>
     /// The 2000 ms interval is the quiet time that ends a burst of presses. Starting the timer
@@ -213,7 +214,9 @@ public partial class TrackingView : ContentView
     {
         if (value != 0)
         {
+            IsButtonUpdate = true;
             Value += value;
+            IsButtonUpdate = false;
         }
 
         // Only the first press of a burst resets the running total and the start time. Later
