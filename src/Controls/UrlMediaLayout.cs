@@ -24,6 +24,8 @@ public class UrlMediaLayout : Microsoft.Maui.Controls.Compatibility.FlexLayout, 
     /// </summary>
     private static void HandleMediaChanged(BindableObject bindable, object oldvalue, object newvalue)
     {
+        if (oldvalue is ObservableCollection<MediaForDetail> oldAsObservableCollection)
+            oldAsObservableCollection.CollectionChanged -= ((UrlMediaLayout)bindable).Items_CollectionChanged;
         ((UrlMediaLayout)bindable).MediaArray = newvalue as IEnumerable<MediaForDetail>;
     }
 
