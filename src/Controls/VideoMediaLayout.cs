@@ -22,6 +22,8 @@ public class VideoMediaLayout : Microsoft.Maui.Controls.Compatibility.FlexLayout
     /// </summary>
     private static void HandleMediaChanged(BindableObject bindable, object oldvalue, object newvalue)
     {
+        if (oldvalue is ObservableCollection<MediaForDetail> oldAsObservableCollection)
+            oldAsObservableCollection.CollectionChanged -= ((VideoMediaLayout)bindable).Items_CollectionChanged;
         ((VideoMediaLayout)bindable).MediaArray = newvalue as IEnumerable<MediaForDetail>;
     }
 
@@ -49,7 +51,10 @@ public class VideoMediaLayout : Microsoft.Maui.Controls.Compatibility.FlexLayout
         {
             SetValue(MediaArrayProperty, value);
             if (value is ObservableCollection<MediaForDetail> valueAsObservableCollection)
+            {
+                valueAsObservableCollection.CollectionChanged -= Items_CollectionChanged;
                 valueAsObservableCollection.CollectionChanged += Items_CollectionChanged;
+            }
             LoadMedia(value);
         }
     }
