@@ -266,7 +266,8 @@ public class DataRepository : IDisposable
         // The row is loaded with tracking because Remove needs a tracked entity; the method
         // returns true whatever the query finds.
         var item = await DataContext.Set<T>().FirstOrDefaultAsync(x => x.Id == id);
-        dbSet.Remove(item);
+        if (item != null)
+            dbSet.Remove(item);
 
         await Commit();
 
