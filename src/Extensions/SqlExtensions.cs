@@ -31,13 +31,13 @@ namespace Dradavex.MyBoardGameCollection.Extensions
 
         /// <summary>
         /// Returns the mapped first row only, or default when there are no rows; the builder
-        /// parameters are not attached to this command.
+        /// parameters are attached to this command.
         /// </summary>
         public static async Task<T> ExecuteSqlBuilderAsync<T>(this DbContext dbContext, SqlBuilder sqlBuilder, System.Func<DbDataReader, T> map)
         {
             using (var command = dbContext.Database.GetDbConnection().CreateCommand())
             {
-                command.CommandText = sqlBuilder.Sql;
+                command.CommandText = string.Format(sqlBuilder.Sql, ConvertToParameterArray(command, sqlBuilder.Parameters));
                 command.CommandType = CommandType.Text;
                 // Opens the connection EF Core shares with the context, so the reader runs on the
                 // same database.
