@@ -54,6 +54,11 @@ public static class AnalyticsHelper
 	/// <param name="context">Aanvullen info voor loggen</param>
 	internal static void SendCrash(Exception ex, Dictionary<string, string> context = null)
 	{
+		if (!Preferences.Get("send-crashlytics", true))
+		{
+			return;
+		}
+
 		SentrySdk.AddBreadcrumb("", "", "", context);
 		SentrySdk.CaptureException(ex);
 	}
