@@ -71,14 +71,16 @@ public static class MigrationHelper
 
         var collections = await repository.GetTables();
 
-        // This branch falls through to the rest of the migration once the file is deleted. It only
-        // returns early when the delete throws.
+        // This branch returns once the file is deleted, as there is nothing to migrate. It returns
+        // an error when the delete throws.
         if (collections?.Count == 0)
             try
             {
                 await repository.CloseDatabase();
 
                 if (File.Exists(Data.v1.Repository.DatabaseLocation)) File.Delete(Data.v1.Repository.DatabaseLocation);
+
+                return null;
             }
             catch (Exception err)
             {
@@ -252,6 +254,8 @@ public static class MigrationHelper
 
         if (!File.Exists(Data.v1.Repository.DatabaseLocation))
             File.Move(Data.v1.Repository.DatabaseLocationMigrated, Data.v1.Repository.DatabaseLocation);
+        else
+            File.Delete(Data.v1.Repository.DatabaseLocationMigrated);
 
         return await EnsureMigratedToEFCoreDatabaseAsync(new Data.v1.Repository(), dataRepository);
     }
