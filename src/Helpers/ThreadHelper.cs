@@ -4,6 +4,8 @@ namespace Dradavex.MyBoardGameCollection.Helpers;
 
 public static class ThreadHelper
 {
+    private static readonly HashSet<Timer> PendingTimers = new();
+
     public static void RunOnBackground(Action onRun, string context = "", int delayInMs = 0,
         [CallerMemberName] string callingMember = "",
         [CallerFilePath] string callingFile = "",
@@ -38,11 +40,8 @@ public static class ThreadHelper
         }
         else
         {
-            // The one-shot timer waits delayInMs and then calls back in with a delay of 0. The
-            // timer object is not kept.
-            var _ = new Timer(_ =>
-                    RunOnBackground(onRun, context, 0, callingMember, callingFile, callingLine))
-                .Change(delayInMs, Timeout.Infinite);
+            // The one-shot timer waits delayInMs and then calls back in with a delay of 0.
+            RunAfter(delayInMs, () => RunOnBackground(onRun, context, 0, callingMember, callingFile, callingLine));
         }
     }
 
@@ -64,8 +63,7 @@ public static class ThreadHelper
                 }
             });
         else
-            new Timer(_ => RunOnBackground(onRun, context, 0, callingMember, callingFile, callingLine))
-                .Change(delayInMs, Timeout.Infinite);
+            RunAfter(delayInMs, () => RunOnBackground(onRun, context, 0, callingMember, callingFile, callingLine));
     }
 
     public static void RunOnUiThread(Action runOnUiThread, string context = "", int delayInMs = 0,
@@ -102,8 +100,7 @@ public static class ThreadHelper
         }
         else
         {
-            var _ = new Timer(_ => RunOnUiThread(runOnUiThread, context, 0, callingMember, callingFile, callingLine))
-                .Change(delayInMs, Timeout.Infinite);
+            RunAfter(delayInMs, () => RunOnUiThread(runOnUiThread, context, 0, callingMember, callingFile, callingLine));
         }
     }
 
@@ -125,12 +122,28 @@ public static class ThreadHelper
                 }
             });
         else
-            new Timer(_ => RunOnUiThread(runOnUiThread, context, 0, callingMember, callingFile, callingLine)).Change(
-                delayInMs, Timeout.Infinite);
+            RunAfter(delayInMs, () => RunOnUiThread(runOnUiThread, context, 0, callingMember, callingFile, callingLine));
     }
 
     public static async Task RunOnUiThreadAsync(Action runOnUiThread)
     {
         await MainThread.InvokeOnMainThreadAsync(runOnUiThread);
+    }
+
+    /// <summary>
+    /// Runs onFire once after delayInMs. The timer is held until it fires, so it cannot be
+    /// collected before that.
+    /// </summary>
+    private static void RunAfter(int delayInMs, Action onFire)
+    {
+        var timer = new Timer(state =>
+        {
+            var firedTimer = (Timer)state!;
+            lock (PendingTimers) PendingTimers.Remove(firedTimer);
+            firedTimer.Dispose();
+            onFire();
+        });
+        lock (PendingTimers) PendingTimers.Add(timer);
+        timer.Change(delayInMs, Timeout.Infinite);
     }
 }
