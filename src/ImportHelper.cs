@@ -86,7 +86,7 @@ namespace Dradavex.MyBoardGameCollection
                 var bggCollection = await supportingData.GetOrCreateCollection(dataRepository, existingUsergame);
                 var notes = CreateNote(existingUsergame);
 
-                var existingGame = supportingData.BoardGames.FirstOrDefault((x) => (x.Notes ?? "").Contains("bgg-boardgame-id: " + existingUsergame.CloudId));
+                var existingGame = supportingData.BoardGames.FirstOrDefault((x) => (x.Notes ?? "").Contains("bgg-boardgame-id: " + existingUsergame.CloudId + "."));
                 onProgress?.Invoke(existingGame.Name);
                 if (existingGame.CollectionId != bggCollection.Id || !string.Equals(existingGame.Notes, notes))
                 {
@@ -119,10 +119,10 @@ namespace Dradavex.MyBoardGameCollection
                     for (int rangeIndex = 0; rangeIndex < detailItems.Count; rangeIndex++)
                     {
                         var detailItem = detailItems[rangeIndex];
-                        var images = await BoardGameGeekHelper.GetImages(int.Parse(detailItem.Id));
                         var newUsergame = rangeNewUsergames[rangeIndex];
                         try
                         {
+                            var images = await BoardGameGeekHelper.GetImages(int.Parse(detailItem.Id));
                             onProgress?.Invoke(newUsergame.Name);
                             var bggCollection = await supportingData.GetOrCreateCollection(dataRepository, newUsergame);
                             var bggTag = await supportingData.GetOrCreateTag(dataRepository, newUsergame);
@@ -147,9 +147,9 @@ namespace Dradavex.MyBoardGameCollection
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    Helper.LogDebug($"Error synchronizing boardgames");
+                    Helper.LogDebug($"Error synchronizing boardgames (index: {index}): {ex.Message}");
                 }
                 index = index + maxCount;
             }
