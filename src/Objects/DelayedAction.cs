@@ -29,7 +29,7 @@ namespace Dradavex.MyBoardGameCollection.Objects
         {
             StopSearchTimer();
 
-            Package = new ThreadPackage(package =>
+            var newPackage = new ThreadPackage(package =>
             {
                 // Each call gets its own thread that sleeps here, so rapid calls create one thread
                 // per call.
@@ -59,8 +59,9 @@ namespace Dradavex.MyBoardGameCollection.Objects
 
             // The id is set before the thread starts, so the check after the sleep sees this
             // package as active.
-            ActivePackageId = Package.PackageId;
-            Package.Thread.Start();
+            Package = newPackage;
+            ActivePackageId = newPackage.PackageId;
+            newPackage.Thread.Start();
         }
 
         public void Execute()
