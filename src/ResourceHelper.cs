@@ -26,7 +26,7 @@ namespace Dradavex.MyBoardGameCollection
                 else if (typeof(T) == typeof(double) && value.GetType() == typeof(string))
                 {
                     //Required because OnPlatform do not support double, string works, need to convert to double. 
-                    value = double.Parse(value.ToString());
+                    value = double.Parse(value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
             else
