@@ -40,18 +40,18 @@ public partial class BoardGameViewCell : Grid
 
 	private void UpdateView(BoardGameForList item)
 	{
-		// The callback is set only once per item; it marshals to the main thread because the item
-		// may ask for a redraw from a background thread.
-		if (item.UpdateView is null)
+		// The callback is set on every binding so it targets the cell currently showing the item;
+		// it marshals to the main thread because the item may ask for a redraw from a background thread.
+		item.UpdateView = () =>
 		{
-			item.UpdateView = () =>
+			Device.BeginInvokeOnMainThread(() =>
 			{
-				Device.BeginInvokeOnMainThread(() =>
+				if (ReferenceEquals(BindingContext, item))
 				{
 					UpdateView(item);
-				});
-			};
-		}
+				}
+			});
+		};
 
 		// An empty or non-absolute URL clears the image, so a recycled cell never shows the
 		// previous game's cover.
