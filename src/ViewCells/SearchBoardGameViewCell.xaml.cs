@@ -5,6 +5,7 @@ namespace Dradavex.MyBoardGameCollection.ViewCells
 {
     public partial class SearchBoardGameViewCell : Grid
     {
+        private BoardGameForSearch boundItem;
 
         public SearchBoardGameViewCell()
         {
@@ -14,6 +15,10 @@ namespace Dradavex.MyBoardGameCollection.ViewCells
         protected override void OnBindingContextChanged()
         {
             base.OnBindingContextChanged();
+
+            if (boundItem != null && !ReferenceEquals(boundItem, BindingContext))
+                boundItem.PropertyChanged -= Item_PropertyChanged;
+            boundItem = BindingContext as BoardGameForSearch;
 
             // A null context leaves the row showing its previous values. Any other type makes the
             // cast throw.
