@@ -28,15 +28,15 @@ public partial class SessionPlayViewCell : Grid
 	/// </summary>
 	private void UpdateView(PlaySessionForList item)
 	{
-		// Only the first cell bound to an item installs the refresh callback; a later cell bound
-		// to the same item does not replace it.
-		if (item.UpdateView == null)
+		// Each cell bound to an item installs the refresh callback, replacing any earlier one;
+		// the callback only refreshes while this cell still shows that item.
+		item.UpdateView = () =>
 		{
-			item.UpdateView = () =>
+			if (ReferenceEquals(BindingContext, item))
 			{
 				UpdateView(item);
-			};
-		}
+			}
+		};
 
 		BoardGameTitle.Text = item.BoardGameTitle;
 
