@@ -281,10 +281,9 @@ public abstract partial class ListViewModel<T> : ViewModelBase where T : ForList
 					GroupedItems = new ObservableCollection<ForListGrouped<T>>(newItems);
 				}
 
-				// The flat list is rebuilt from the new groups only, so it holds exactly the items
-				// just loaded.
+				// The flat list is rebuilt from all groups, so it holds the same items as the groups.
 				var allItems = new List<T>();
-				foreach (var group in newItems)
+				foreach (var group in GroupedItems)
 				{
 					allItems.AddRange(group);
 				}
@@ -300,7 +299,7 @@ public abstract partial class ListViewModel<T> : ViewModelBase where T : ForList
 					all.AddRange(item);
 				}
 
-				Items = all;
+				Items = GroupedItems.SelectMany(x => x).ToList();
 			}
 
 			OnAddItemsEnd?.Invoke();

@@ -284,7 +284,7 @@ public abstract partial class ListViewModel2<T> : ViewModelBase where T : ForLis
 				}
 
 				var allItems = new List<T>();
-				foreach (var group in newItems)
+				foreach (var group in GroupedItems)
 				{
 					allItems.AddRange(group);
 				}
@@ -300,7 +300,7 @@ public abstract partial class ListViewModel2<T> : ViewModelBase where T : ForLis
 					all.AddRange(item);
 				}
 
-				Items = all;
+				Items = GroupedItems.SelectMany(x => x).ToList();
 			}
 
 			OnAddItemsEnd?.Invoke();
