@@ -199,6 +199,7 @@ public class BoardGameDetailViewModel : ViewModelBase
     /// </summary>
     private async void OnMediaRemoved(string id)
     {
+        if (Item is null) return;
         await LoadFromDatabase(Item.Id);
     }
 
@@ -207,7 +208,7 @@ public class BoardGameDetailViewModel : ViewModelBase
     /// </summary>
     private async void OnMediaUpdated(Media media)
     {
-        if (media == null || media.BoardGameId != Item.Id) return;
+        if (media == null || media.BoardGameId != Item?.Id) return;
         await LoadFromDatabase(media.BoardGameId);
     }
 
