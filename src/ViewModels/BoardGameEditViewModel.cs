@@ -238,6 +238,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
         {
             ThreadHelper.RunOnUiThread(() =>
             {
+                if (Item?.Media is null) return;
                 // The loop walks backwards, so removing by index does not skip entries, and every
                 // item with the matching id is removed.
                 for (var i = Item.Media.Count - 1; i >= 0; i--)
