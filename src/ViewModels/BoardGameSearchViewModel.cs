@@ -972,6 +972,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels
             DeactivateAll();
 
             IsSearchActive = true;
+            SearchOptions.Page = 1;
 
             await Refresh(force: true);
 
