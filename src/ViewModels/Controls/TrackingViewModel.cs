@@ -85,8 +85,6 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Controls
             Timer.Stop();
             ChangeHistory.Add(new Tuple<DateTime, int>(TimerStartedOn, TimerChange));
 
-            PublishEvent<RemoveTrackerEvent, string>(TrackerId);
-
             Helper.LogDebug($"******* ******* Change: {TimerChange}");
         }
 
