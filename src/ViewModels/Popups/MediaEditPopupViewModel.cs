@@ -39,6 +39,10 @@ public class MediaEditPopupViewModel : ViewModelBase
     public ICommand SaveCommand => GetCommand(async () =>
     {
         await Save();
+        if (ShouldSave)
+        {
+            return;
+        }
         await Close();
     });
     public ICommand DeleteCommand => GetCommand(async () =>
