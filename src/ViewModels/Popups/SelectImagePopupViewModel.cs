@@ -113,12 +113,12 @@ public class SelectImagePopupViewModel : ViewModelBase
 
         var imageSearch = await CleverGamerHelper.SearchImages(GetQuery(), NextOffset++);
 
-        // Null Images from the service would throw here, since the collection constructor needs a
-        // sequence.
+        // Null Images from the service yield an empty collection, since the collection constructor
+        // needs a sequence.
         Images = new ObservableCollection<Image>(imageSearch.Images?.Select(x => new Image
         {
             ContentSize = x.ContentSize, Text = x.Name, Url = x.Url, UrlThumb = x.UrlThumb
-        }));
+        }) ?? Enumerable.Empty<Image>());
 
         IsLoading = false;
     }
