@@ -66,6 +66,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Popups
 
             if (_list.Count > 0)
             {
+                SelectedItem = _list[0];
                 ItemSelectedCommand.Execute(_list[0]);
             }
             // Assigning a new collection raises PropertyChanged for Items, so the bound
@@ -95,6 +96,7 @@ namespace Dradavex.MyBoardGameCollection.ViewModels.Popups
             // An empty list skips this step, and the no-results note is shown instead.
             if (_list.Count > 0)
             {
+                SelectedItem = _list[0];
                 ItemSelectedCommand.Execute(_list[0]);
             }
             Items = new ObservableCollection<VideoThumbnail>(_list);
