@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Android.StandIn;
 using Dradavex.MyBoardGameCollection.Data;
 using Launcher;
@@ -194,12 +195,12 @@ public class CollectionJobsTests
         screen.Send("tap Catan");
         Assert.Contains("== Edit Catan ==", screen.Send("tap Edit"));
 
-        // E7: a media item without a name is refused.
+        // E7: a media item without a name is refused, and its popup stays open for the name.
         screen.Send("tap + Images");
-        screen.Send("tap Save");
-        Assert.Contains("[toast] Name is required.", screen.Printed);
+        Assert.Contains("-- popup MediaEditPopupPage --", screen.Send("tap Save"));
+        Assert.Single(Regex.Matches(screen.Printed, Regex.Escape("[toast] Name is required.")));
         Assert.Equal(0, Count("_bg_Media"));
-        foreach (var line in new[] { "tap + Images", "type NAME Box", "type URL http://127.0.0.1/box.jpg", "tap Save",
+        foreach (var line in new[] { "type NAME Box", "type URL http://127.0.0.1/box.jpg", "tap Save",
                      "tap + Urls", "type NAME Rules", "type URL http://127.0.0.1/rules", "tap Save" })
             screen.Send(line);
         Assert.Contains("- Rules", screen.Send("tap Urls"));

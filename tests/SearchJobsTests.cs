@@ -61,11 +61,11 @@ public class SearchJobsTests
         Assert.DoesNotContain("- Catan", found);
     }
 
-    // S4, S5, S6: each list tab shows its games; loading more keeps what is listed.
+    // S4, S5, S6: each list tab shows its games; loading more keeps what is listed; the search view then searches again.
     [Fact]
     public void PopularBestAndMostPlayedListTheirGamesAndLoadMore()
     {
-        using var screen = StartTests.Launch();
+        using var screen = Search("catan");
         foreach (var (tab, first, second) in new[] { ("Popular", "- Gloomhaven | 2017 | [Add to]", "- Ticket to Ride | 2004"),
                      ("Best", "- Gloomhaven | 2017 | 86%", "- 7 Wonders | 2010 | 77%"), ("Most", "- Ticket to Ride | [Add to]", "- Catan | [Add to]") })
         {
@@ -77,6 +77,7 @@ public class SearchJobsTests
             Assert.Contains(first, more);
             Assert.Contains(second, more);
         }
+        Assert.Contains("- Catan: Seafarers | 1997", screen.Send("tap Search"));
     }
 
     // S7 with D1-D3 and D11-D15: a catalogue game's details, images, texts, comments, videos, recommendations and links.

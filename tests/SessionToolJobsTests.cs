@@ -143,6 +143,13 @@ public class SessionToolJobsTests
             Assert.Contains("\n  46\n  [Glyph]\n  -4, +50\n", screen.Send("abc").ReplaceLineEndings("\n"));
             screen.Send("tap 46");
             Assert.Contains("\n  12\n  [Glyph]\n  +12\n", screen.Send("12").ReplaceLineEndings("\n"));
+            // From zero, the first burst of presses is one entry.
+            screen.Send("tap 12");
+            screen.Send("0");
+            screen.Send("tap +1");
+            Assert.Contains("\n  1\n  [Glyph]\n  +1\n", After(screen, 3000).ReplaceLineEndings("\n"));
+            screen.Send("tap 1");
+            screen.Send("12");
 
             screen.Send("tap Add");
             Assert.Contains("-- popup PurchasePopupPage --", screen.Send("tap Add"));
