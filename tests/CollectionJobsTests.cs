@@ -22,7 +22,7 @@ public class CollectionJobsTests
         return screen;
     }
 
-    // L11 + E1: the list's Add opens the edit form; its Add saves and goes back to the list.
+    // The list's Add opens the edit form; its Add saves and goes back to the list.
     private static string AddGame(Screen screen, string name, params string[] lines)
     {
         screen.Send("tap Add");
@@ -56,7 +56,7 @@ public class CollectionJobsTests
         Assert.Contains("== Owned ==", screen.Render());
         Assert.Contains("No results", screen.Render());
 
-        // E1: name and collection are required; the form stays open.
+        // Name and collection are required; the form stays open.
         screen.Send("tap Add");
         var refused = screen.Send("tap Add");
         Assert.Contains("[toast] Collection & Name are required", screen.Printed);
@@ -67,7 +67,7 @@ public class CollectionJobsTests
         Assert.Contains("== Owned (1) ==", list);
         Assert.Contains("- Catan", list);
 
-        // L2: the collection button offers the collections that have games.
+        // The collection button offers the collections that have games.
         Assert.Contains("== Owned (1) ==", AddGame(screen, "Azul", "type Collection Wishlist"));
         Assert.Contains("- Wishlist", screen.Send("tap Owned"));
         var wishlist = screen.Send("tap Wishlist");
@@ -83,7 +83,7 @@ public class CollectionJobsTests
         AddGame(screen, "Catan", "type Players min 3", "type Players max 4", "type Year 1995");
         AddGame(screen, "Azul", "type Players min 2", "type Players max 4", "type Year 2017");
 
-        // L3: the name entry's search key.
+        // The name entry's search key.
         screen.Send("type Filter cat");
         var found = screen.Send("enter searchEntry");
         Assert.Contains("- Catan", found);
@@ -92,7 +92,7 @@ public class CollectionJobsTests
         Assert.Contains("- Azul", cleared);
         Assert.Contains("- Catan", cleared);
 
-        // L4: the filter popup; L5: the red cross clears it.
+        // The filter popup; the red cross clears it.
         screen.Send("tap OpenFilter");
         screen.Send("type Players 2");
         var filtered = screen.Send("tap Ok");
@@ -112,11 +112,11 @@ public class CollectionJobsTests
     public void RandomPicksAGameAndSortAndLetterJumpAskForPremium()
     {
         using var screen = OpenMyGames();
-        // L8 on an empty list is ignored.
+        // Random on an empty list is ignored.
         Assert.Contains("== Owned ==", screen.Send("tap RANDOM"));
         AddGame(screen, "Catan");
 
-        // L6 and L7 for an unpaid user: the purchase popup, nothing spent.
+        // Sort and letter jump for an unpaid user: the purchase popup, nothing spent.
         screen.Send("tap OpenSort");
         Assert.Contains("[dialog] Sort by", screen.Printed);
         Assert.Contains("-- popup PurchasePopupPage --", screen.Send("Name ↑"));
@@ -153,7 +153,6 @@ public class CollectionJobsTests
         using var screen = OpenMyGames();
         AddGame(screen, "Catan", "type Year 1995", "type Players min 3", "type Players max 4", "type Barcode 4002051693");
 
-        // L10 + D1.
         var detail = screen.Send("tap Catan");
         Assert.Contains("== Catan (1995) ==", detail);
         Assert.Contains("Players 3-4", detail);
@@ -161,18 +160,17 @@ public class CollectionJobsTests
         // A game made by hand has no catalogue comments, videos or recommendations.
         Assert.DoesNotContain("[Comments]", detail);
 
-        // D6: the list shows the favourite.
+        // The list shows the favourite.
         screen.Send("tap ToggleFavorite");
         Assert.Contains("[IsFavorite]", screen.Send("back"));
         screen.Send("tap Catan");
 
-        // D9 and D10.
         Assert.Contains("-- popup BarcodePopupPage --\n  4002051693", screen.Send("tap Barcode").ReplaceLineEndings("\n"));
         screen.Send("back");
         screen.Send("tap Share");
         Assert.Contains("[share] Catan: Catan Checkout Catan https://boardgamegeek.com/geeksearch.php?action=search&objecttype=boardgame&q=Catan", screen.Printed);
 
-        // D8: confirmed, the game goes and its links and media with it.
+        // Confirmed, the game goes and its links and media with it.
         foreach (var line in new[] { "tap Edit", "tap Tags", "tap NEW", "Strategy", "tap Strategy", "tap Select", "tap + Urls", "type NAME Rules", "type URL http://127.0.0.1/rules", "tap Save", "back" })
             screen.Send(line);
         Assert.Equal(2, Count("_bg_BoardGameLink") + Count("_bg_Media"));
@@ -195,7 +193,7 @@ public class CollectionJobsTests
         screen.Send("tap Catan");
         Assert.Contains("== Edit Catan ==", screen.Send("tap Edit"));
 
-        // E7: a media item without a name is refused, and its popup stays open for the name.
+        // A media item without a name is refused, and its popup stays open for the name.
         screen.Send("tap + Images");
         Assert.Contains("-- popup MediaEditPopupPage --", screen.Send("tap Save"));
         Assert.Single(Regex.Matches(screen.Printed, Regex.Escape("[toast] Name is required.")));
@@ -209,17 +207,17 @@ public class CollectionJobsTests
         screen.Send("tap Save");
         screen.Send("back");
 
-        // E2 + D7: leaving the form saves it, and the detail shows the change.
+        // Leaving the form saves it, and the detail shows the change.
         screen.Send("type Year 1995");
         var detail = screen.Send("back");
         Assert.Contains("== Catan (1995) ==", detail);
         Assert.Contains("Year 1995", detail);
 
-        // D18: the link, stored under its new name, opens in the browser.
+        // The link, stored under its new name, opens in the browser.
         screen.Send("tap Rulebook");
         Assert.Contains("[browser] http://127.0.0.1/rules", screen.Printed);
 
-        // D2: the main image first, then the game's own; "use as main image" makes it the cover.
+        // The main image first, then the game's own; "use as main image" makes it the cover.
         Assert.Contains("-- popup ImagePopupPage --\n  Catan", screen.Send("tap (row)").ReplaceLineEndings("\n"));
         screen.Send("back");
         screen.Send("tap >");
@@ -243,11 +241,10 @@ public class CollectionJobsTests
         AddGame(screen, "Catan");
         screen.Send("tap Catan");
 
-        // D16.
         Assert.Contains("[game: catan]", screen.Send("tap Play sessions").ToLowerInvariant());
         screen.Send("back");
 
-        // D17: without a borrower nothing is saved; a new person can be made.
+        // Without a borrower nothing is saved; a new person can be made.
         Assert.Contains("-- popup LoanPopupPage --", screen.Send("tap Loaned by"));
         screen.Send("tap Save");
         Assert.Contains("[Loaned by: ]", screen.Send("tap Edit"));
@@ -260,7 +257,7 @@ public class CollectionJobsTests
         screen.Send("back");
         Assert.Contains("Loaned by Anna", screen.Send("tap Catan"));
 
-        // L4 only loaned; E3 clears the loan and sets it again.
+        // The filter for loaned games only; the edit form clears the loan and sets it again.
         screen.Send("back");
         screen.Send("tap OpenFilter");
         screen.Send("tap Only loaned");
@@ -282,7 +279,7 @@ public class CollectionJobsTests
         screen.Send("tap Catan");
         screen.Send("tap Edit");
 
-        // E4: a new tag is made in the picker.
+        // A new tag is made in the picker.
         screen.Send("tap Tags");
         screen.Send("tap NEW");
         Assert.Contains("- [Glyph] | Strategy", screen.Send("Strategy"));
@@ -295,7 +292,7 @@ public class CollectionJobsTests
         screen.Send("tap Dice Rolling");
         Assert.Contains("Cooperative Game\n  Dice Rolling", screen.Send("tap Select").ReplaceLineEndings("\n"));
 
-        // E5: a blank URL is refused; the image search is premium.
+        // A blank URL is refused; the image search is premium.
         screen.Send("tap SelectImage");
         screen.Send("tap Url");
         Assert.Contains("[Image URL: ]", screen.Send("tap Save"));
@@ -307,7 +304,7 @@ public class CollectionJobsTests
         Assert.Contains("-- popup PurchasePopupPage --", screen.Send("tap Search"));
         screen.Send("back");
 
-        // E6: the scanner stand-in reads the typed code.
+        // The scanner stand-in reads the typed code.
         Assert.Contains("-- popup BarcodeScanPopupPage --", screen.Send("tap Barcode"));
         screen.Send("type Barcode 4002051693");
         Assert.Contains("[Barcode: 4002051693]", screen.Send("tap Ok"));

@@ -9,7 +9,7 @@ using Xunit;
 namespace Dradavex.MyBoardGameCollection.Tests;
 
 /// <summary>
-/// The Search tab's jobs (jobs.md §1) and the detail page of a catalogue game (§3), run as a user does.
+/// The Search tab's jobs and the detail page of a catalogue game, run as a user does.
 /// </summary>
 [Collection("phone")]
 public class SearchJobsTests
@@ -22,7 +22,7 @@ public class SearchJobsTests
         return screen;
     }
 
-    // S1, S3: an empty query shows the help text; a search lists its games; a cleared search runs again from the history.
+    // An empty query shows the help text; a search lists its games; a cleared search runs again from the history.
     [Fact]
     public void ATextSearchIsClearedAndRunAgainFromTheHistory()
     {
@@ -43,7 +43,7 @@ public class SearchJobsTests
         Assert.Contains("- Catan | 1995", again);
     }
 
-    // S2: the filter popup's choices search the catalogue and show as the filter summary.
+    // The filter popup's choices search the catalogue and show as the filter summary.
     [Fact]
     public void TheFilterPopupSearchesByMechanicAndPlayers()
     {
@@ -61,7 +61,7 @@ public class SearchJobsTests
         Assert.DoesNotContain("- Catan", found);
     }
 
-    // S4, S5, S6: each list tab shows its games; loading more keeps what is listed; the search view then searches again.
+    // Each list tab shows its games; loading more keeps what is listed; the search view then searches again.
     [Fact]
     public void PopularBestAndMostPlayedListTheirGamesAndLoadMore()
     {
@@ -80,7 +80,7 @@ public class SearchJobsTests
         Assert.Contains("- Catan: Seafarers | 1997", screen.Send("tap Search"));
     }
 
-    // S7 with D1-D3 and D11-D15: a catalogue game's details, images, texts, comments, videos, recommendations and links.
+    // A catalogue game's details, images, texts, comments, videos, recommendations and links.
     [Fact]
     public void ACatalogueGameShowsItsDetailsPopupsAndLinks()
     {
@@ -128,7 +128,7 @@ public class SearchJobsTests
         Assert.Contains("[browser] https://www.ebay.co.uk/sch/i.html?_nkw=Catan", screen.Printed);
         Assert.False(screen.Asking);
 
-        // D11: the comments page on with the arrows.
+        // The comments page on with the arrows.
         screen.Send("back");
         screen.Send("type Search gloomhaven");
         screen.Send("enter Search");
@@ -140,7 +140,7 @@ public class SearchJobsTests
         Assert.Contains("- player1 |", screen.Send("tap LoadPreviousComments"));
     }
 
-    // D5 and D4: a cancelled collection pick adds nothing; Add stores the game and closes, Add + opens its edit page;
+    // A cancelled collection pick adds nothing; Add stores the game and closes, Add + opens its edit page;
     // an expansion opens its stored base game.
     [Fact]
     public void ACatalogueGameIsAddedAndItsExpansionOpensTheStoredBaseGame()
@@ -165,7 +165,7 @@ public class SearchJobsTests
         Assert.Contains("== Edit Catan: Seafarers (1997) ==", screen.Send("Wishlist"));
     }
 
-    // S8: "Add to" on a result stores it in the picked collection and gives the row the collection's colour.
+    // "Add to" on a result stores it in the picked collection and gives the row the collection's colour.
     [Fact]
     public void AResultQuickAddedToACollectionTakesItsColour()
     {
@@ -180,7 +180,7 @@ public class SearchJobsTests
         Assert.Equal(Color.FromArgb("#FFC8E6C9"), background);
     }
 
-    // S9: a typed barcode searches for its game; an unknown one asks for the title, searches it and stores it.
+    // A typed barcode searches for its game; an unknown one asks for the title, searches it and stores it.
     [Fact]
     public void AScannedBarcodeSearchesItsGameAndAnUnknownOneIsStoredWithTheTitle()
     {
@@ -203,7 +203,7 @@ public class SearchJobsTests
         Assert.Equal("Azul", TestServer.Instance.Data.Barcodes["4006381333931"]);
     }
 
-    // S10: an empty username is refused; a user's collection and plays are imported.
+    // An empty username is refused; a user's collection and plays are imported.
     [Fact]
     public void AUsersCollectionAndPlaysAreImportedByUsername()
     {
@@ -236,7 +236,7 @@ public class SearchJobsTests
         Assert.Contains("== Play sessions (3) ==", screen.Send("tab Sessions"));
     }
 
-    // S11, S12: the highlighted game of the phone's language opens in the browser, as does BoardGameGeek.
+    // The highlighted game of the phone's language opens in the browser, as does BoardGameGeek.
     [Fact]
     public void AHighlightedGameAndBoardGameGeekOpenInTheBrowser()
     {
@@ -251,7 +251,7 @@ public class SearchJobsTests
         Assert.Contains("[browser] https://boardgamegeek.com/", screen.Printed);
     }
 
-    // S13: the 20th launch asks whether the app is liked; a yes and a yes open the store page; other launches ask nothing.
+    // The 20th launch asks whether the app is liked; a yes and a yes open the store page; other launches ask nothing.
     [Theory]
     [InlineData(19, true)]
     [InlineData(20, false)]
