@@ -15,9 +15,9 @@ namespace Dradavex.MyBoardGameCollection.Views
 {
     public partial class PlaySessionEditPage : EditContentPage
     {
-        private object LoadPlayerTemplate() => new cf { root = this }.LoadDataTemplate();
+        private object LoadPlayerTemplate() => new PlayerRowTemplate { root = this }.LoadDataTemplate();
 
-        private sealed partial class cf
+        private sealed partial class PlayerRowTemplate
         {
             internal object root;
 
