@@ -292,11 +292,9 @@ public abstract partial class ListViewModel<T> : ViewModelBase where T : ForList
 			}
 			else
 			{
-				var all = new List<T>();
 				foreach (var item in newItems)
 				{
 					GroupedItems.Add(item);
-					all.AddRange(item);
 				}
 
 				Items = GroupedItems.SelectMany(x => x).ToList();

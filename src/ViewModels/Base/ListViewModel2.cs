@@ -293,11 +293,9 @@ public abstract partial class ListViewModel2<T> : ViewModelBase where T : ForLis
 			}
 			else
 			{
-				var all = new List<T>();
 				foreach (var item in newItems)
 				{
 					GroupedItems.Add(item);
-					all.AddRange(item);
 				}
 
 				Items = GroupedItems.SelectMany(x => x).ToList();
