@@ -54,7 +54,7 @@ public static class AnalyticsHelper
 	/// <param name="context">Aanvullen info voor loggen</param>
 	internal static void SendCrash(Exception ex, Dictionary<string, string> context = null)
 	{
-		if (!Preferences.Get("send-crashlytics", true))
+		if (!AppSettings.SendCrashlytics)
 		{
 			return;
 		}

@@ -5,7 +5,7 @@ namespace Dradavex.MyBoardGameCollection.ViewCells
 {
     public partial class SearchBoardGameViewCell : Grid
     {
-        private BoardGameForSearch boundItem;
+        private BoardGameForSearch _boundItem;
 
         public SearchBoardGameViewCell()
         {
@@ -16,9 +16,9 @@ namespace Dradavex.MyBoardGameCollection.ViewCells
         {
             base.OnBindingContextChanged();
 
-            if (boundItem != null && !ReferenceEquals(boundItem, BindingContext))
-                boundItem.PropertyChanged -= Item_PropertyChanged;
-            boundItem = BindingContext as BoardGameForSearch;
+            if (_boundItem != null && !ReferenceEquals(_boundItem, BindingContext))
+                _boundItem.PropertyChanged -= Item_PropertyChanged;
+            _boundItem = BindingContext as BoardGameForSearch;
 
             // A null context leaves the row showing its previous values. Any other type makes the
             // cast throw.
