@@ -99,10 +99,13 @@ public class MoreJobsTests
         screen.Send($"tap {name}");
         screen.Send($"type NAME {name} 2");
         Assert.Contains($"- {name} 2", screen.Send("back"));
+        screen.Send($"tap {name} 2");
+        screen.Send($"type NAME {name.ToUpperInvariant()} 2");
+        Assert.Contains($"- {name.ToUpperInvariant()} 2", screen.Send("back"));
 
-        Assert.Contains($"== Edit {name} 2 ==", screen.Send($"tap {name} 2"));
+        Assert.Contains($"== Edit {name.ToUpperInvariant()} 2 ==", screen.Send($"tap {name.ToUpperInvariant()} 2"));
         screen.Send("tap DELETE");
-        Assert.DoesNotContain(name, screen.Send("tap Yes"));
+        Assert.DoesNotContain(name.ToUpperInvariant(), screen.Send("tap Yes"));
     }
 
     [Fact]

@@ -61,7 +61,7 @@ public class SearchJobsTests
         Assert.DoesNotContain("- Catan", found);
     }
 
-    // Each list tab shows its games; loading more keeps what is listed; the search view then searches again.
+    // Each list tab shows its games; loading more keeps what is listed; the search view then searches again; a saved collection reloads the list.
     [Fact]
     public void PopularBestAndMostPlayedListTheirGamesAndLoadMore()
     {
@@ -78,6 +78,15 @@ public class SearchJobsTests
             Assert.Contains(second, more);
         }
         Assert.Contains("- Catan: Seafarers | 1997", screen.Send("tap Search"));
+
+        // A collection saved meanwhile reloads the list in place, without repeating its games.
+        screen.Send("tap Best");
+        screen.Send("tab More");
+        screen.Send("tap Collections");
+        screen.Send("tap Add");
+        screen.Send("type NAME Games");
+        screen.Send("tap Add");
+        Assert.Single(Regex.Matches(screen.Send("tab Search"), Regex.Escape("- Gloomhaven | 2017 | 86%")));
     }
 
     // A catalogue game's details, images, texts, comments, videos, recommendations and links.

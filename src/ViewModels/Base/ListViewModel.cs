@@ -318,10 +318,10 @@ public abstract partial class ListViewModel<T> : ViewModelBase where T : ForList
 
 			if (ReplaceItems() || Items == null)
 			{
-				// When a list already exists the new items are appended; without a forced refresh
-				// earlier this leaves old entries in place.
+				// An existing list is emptied and refilled, so the loaded items replace the old ones.
 				if (Items != null)
 				{
+					Items.Clear();
 					foreach (var item in newItems)
 					{
 						Items.Add(item);

@@ -12,7 +12,7 @@ public abstract partial class ListViewModel2<T> : ViewModelBase where T : ForLis
 {
 	/// <summary>
 	/// Same as the other list base, except navigating to the page refreshes without forcing, so
-	/// existing items are not cleared first.
+	/// existing items stay shown until the loaded ones replace them.
 	/// </summary>
 	protected DataRepository DataRepository { get; }
 
@@ -107,7 +107,7 @@ public abstract partial class ListViewModel2<T> : ViewModelBase where T : ForLis
 		base.OnNavigatedTo(parameters);
 		if (RefreshOnNavigatedTo)
 		{
-			// Without forcing, items already in the lists stay and the loaded ones are appended.
+			// Without forcing, items already in the lists stay until the loaded ones replace them.
 			await Refresh();
 		}
 	}
@@ -269,10 +269,11 @@ public abstract partial class ListViewModel2<T> : ViewModelBase where T : ForLis
 
 			if (ReplaceItems() || GroupedItems == null)
 			{
-				// An existing grouped list is appended to rather than replaced, keeping the bound
-				// collection instance.
+				// An existing grouped list is emptied and refilled rather than replaced, keeping the
+				// bound collection instance.
 				if (GroupedItems != null)
 				{
+					GroupedItems.Clear();
 					foreach (var item in newItems)
 					{
 						GroupedItems.Add(item);
@@ -319,10 +320,10 @@ public abstract partial class ListViewModel2<T> : ViewModelBase where T : ForLis
 
 			if (ReplaceItems() || Items == null)
 			{
-				// When a list already exists the new items are appended; without forcing, old
-				// entries remain alongside them.
+				// An existing list is emptied and refilled, so the loaded items replace the old ones.
 				if (Items != null)
 				{
+					Items.Clear();
 					foreach (var item in newItems)
 					{
 						Items.Add(item);

@@ -151,7 +151,7 @@ public abstract class
     protected bool HasChanges(object o)
     {
         string currentJsonString = JsonConvert.SerializeObject(o);
-        return !string.Equals(OriginalItemAsJsonString, currentJsonString, StringComparison.OrdinalIgnoreCase);
+        return !string.Equals(OriginalItemAsJsonString, currentJsonString, StringComparison.Ordinal);
     }
 
 
@@ -240,7 +240,7 @@ public abstract class
         }
 
         value = default(T);
-        return true;
+        return false;
     }
 
 
